@@ -1,0 +1,11 @@
+namespace AnimationOrTween
+{
+	public enum EnableCondition
+	{
+		/// <summary>
+		/// Zero leaves a disabled target untouched.
+		/// </summary>
+		DoNothing = 0,
+		EnableThenPlay = 1,
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Btn_Error : MonoBehaviour {
+
+    public void quiteGame() 
+    {
+        Application.Quit();
+    }
+}

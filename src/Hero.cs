@@ -1,0 +1,489 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// Lazily created singleton holding all player progress; the constructor loads or creates the save
+/// file.
+/// </summary>
+public class Hero
+{
+    private static Hero mInstance;
+    public Hero()
+    {
+        m_StarNumList = new Dictionary<int, Dictionary<int, stageitemdata>>();
+        m_libaoList = new Dictionary<string, List<int>>();
+        _lastStarNumList = new Dictionary<int, Dictionary<int, stageitemdata>>();
+        Load();
+        // Reset after Load, so each new Hero starts with m_haveConnected false.
+        m_haveConnected = false;
+    }
+    public static Hero Myhero
+    {
+        get
+        {
+            if (mInstance == null)
+            {
+                mInstance = new Hero();
+            }
+
+            return mInstance;
+        }
+    }
+    /// <summary>
+    /// Its MD5Encrypt value is the save's first field. A file whose first field does not match is
+    /// deleted and recreated, so changing this string resets every player.
+    /// </summary>
+    public string m_Version = "Version_1.33";
+
+    public char[] m_TixingUnlockLV;
+    public int[] m_StageUnlockLV = new int[4];
+    public StaticDate.m_TixingType m_TixingToStart;
+    public int m_CurrentStage;
+    public int m_Guagqia = 0;
+    public int m_SP;
+    public int m_SPCD = 0;
+    public int m_itemNum;
+    public bool m_GettedSP
+    {
+        get;
+        set;
+    }
+    public long m_OnLineTime = 0;
+    public long m_OffLineTime = 0;
+    public float m_GameTime
+    {
+        get;
+        set;
+    }
+    public Dictionary<int, Dictionary<int, stageitemdata>> m_StarNumList;
+    public Dictionary<string, List<int>> m_libaoList;
+    public int m_ShowStage = 0;
+    public int m_UsedHelp = 0;
+    public int m_HaveReminded = 0;
+    public int m_roleID = 0;
+
+
+    public int m_isSceneIN;
+    public bool m_isIngame;
+    public bool m_isFirstUnlocStage = false;
+    /// <summary>
+    /// If the first load failed, a fresh write is read back at once.
+    /// </summary>
+    private void WriteFile(string status)
+    {
+        string path = Application.persistentDataPath;
+        StreamWriter sw = File.CreateText(path + "/" + "HeroStatus" + ".csv");
+        sw.WriteLine(status);
+        sw.Close();
+        if (!m_Loaded)
+        {
+            Load();
+        }
+    }
+    /// <summary>
+    /// Creates a default save when missing. Duplicate lines are dropped on reading and only the
+    /// first line is returned.
+    /// </summary>
+    private string ReadFile()
+    {
+        string str;
+        string path = Application.persistentDataPath;
+        if (!File.Exists(path + "/" + "HeroStatus" + ".csv"))
+        {
+            Debug.Log("Didn't exist HeroStatus.csv");
+            CreatNew();
+        }
+        List<string> CrowsLoad = new List<string>();
+        StreamReader sr = new StreamReader(path + "/" + "HeroStatus" + ".csv", System.Text.Encoding.Default);
+        string rowStr;
+        while ((rowStr = sr.ReadLine()) != null)
+        {
+            if (!CrowsLoad.Contains(rowStr))
+                CrowsLoad.Add(rowStr);
+        }
+        str = CrowsLoad[0];
+        sr.Close();
+        return str;
+    }
+    private bool m_Loaded;
+    /// <summary>
+    /// Save layout is comma-separated fields in fixed order: version, unlocked types, stage
+    /// unlocks, type, stage, Guagqia, SP, SPCD, items, online time, offline time, then four chapter
+    /// records and three counters.
+    /// </summary>
+    public void Load()
+    {
+        if (!string.IsNullOrEmpty(ReadFile()))
+        {
+            string[] m = ReadFile().Split(',');
+            // m_Loaded ensures a later Load never overwrites the data already in memory.
+            if (m[0] == EncryptHelp.MD5.MD5Encrypt(m_Version)&&!m_Loaded)
+            {
+                m_Loaded = true;
+                string m_V = EncryptHelp.MD5.MD5Decrypt(m[1]);
+                // Each char is a digit naming an unlocked question type, for example "01" unlocks
+                // types 0 and 1.
+                m_TixingUnlockLV = m_V.ToCharArray();
+                string m_S = EncryptHelp.MD5.MD5Decrypt(m[2]);
+                string[] mm_S = m_S.Split('|');
+                for (int i = 0; i < m_StageUnlockLV.Length; i++)
+                {
+                    int.TryParse(mm_S[i], out m_StageUnlockLV[i]);
+                }
+                int i1;
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[3]), out i1);
+                m_TixingToStart = (StaticDate.m_TixingType)i1;
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[4]), out m_CurrentStage);
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[5]), out m_Guagqia);
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[6]), out m_SP);
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[7]), out m_SPCD);
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[8]), out m_itemNum);
+                Dictionary<int, string[]> mmm_S = new Dictionary<int, string[]>();
+                // Fields 9 and 10 (online and offline time) are skipped here, so m_OnLineTime and
+                // m_OffLineTime keep their values on load.
+                string[] ms1 = EncryptHelp.MD5.MD5Decrypt(m[11]).Split('|');
+                string[] ms2 = EncryptHelp.MD5.MD5Decrypt(m[12]).Split('|');
+                string[] ms3 = EncryptHelp.MD5.MD5Decrypt(m[13]).Split('|');
+                string[] ms4 = EncryptHelp.MD5.MD5Decrypt(m[14]).Split('|');
+                mmm_S.Add(0, ms1);
+                mmm_S.Add(1, ms2);
+                mmm_S.Add(2, ms3);
+                mmm_S.Add(3, ms4);
+                SetValue(mmm_S);
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[15]), out m_ShowStage);
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[16]), out m_UsedHelp);
+                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[17]), out m_HaveReminded);
+            }
+            else
+            {
+                string path = Application.persistentDataPath;
+                File.Delete(path + "/" + "HeroStatus" + ".csv");
+                CreatNew();
+            }
+            GetSP();
+        }
+    }
+    /// <summary>
+    /// Restores stamina at one point per 300 seconds between the online and offline times. The gain
+    /// is skipped entirely if it would pass 100.
+    /// </summary>
+    public void GetSP()
+    {
+        if (UILoginControl.Instance)
+            UILoginControl.Instance.go();
+        System.DateTime m_OfftimeDT = System.Convert.ToDateTime(System.DateTime.FromFileTimeUtc(m_OffLineTime));
+        System.DateTime m_OntinmeDT = System.Convert.ToDateTime(System.DateTime.FromFileTimeUtc(m_OnLineTime));
+
+        //计算出离线的间隔
+        System.TimeSpan m_spanOfftimeDT = new System.TimeSpan(m_OfftimeDT.Ticks);
+        System.TimeSpan m_spanOntinmeDT = new System.TimeSpan(m_OntinmeDT.Ticks);
+        // Duration makes the span positive whichever time is later.
+        System.TimeSpan m_spanDT = m_spanOntinmeDT.Subtract(m_spanOfftimeDT).Duration();
+
+        double m_Time = m_spanDT.TotalSeconds;
+        // Example: 1500 s gives 5 points. From SP 97 it is refused, because 97 + 5 > 100.
+        if (m_SP + (m_Time / 300.0) <= 100)
+            m_SP += Convert.ToInt32(System.Math.Round(m_Time / 300.0, 0));
+        m_GameTime = 0f;
+    }
+    public Dictionary<int, Dictionary<int, stageitemdata>> _lastStarNumList;
+    /// <summary>
+    /// Each chapter string holds 10 stages of three numbers (stars, correct, max); two separate
+    /// copies are kept, for current and last stars.
+    /// </summary>
+    private void SetValue(Dictionary<int, string[]> dic)
+    {
+        for (int i = 0; i < dic.Count; i++)
+        {
+            Dictionary<int, stageitemdata> st = new Dictionary<int, stageitemdata>();
+            Dictionary<int, stageitemdata> stss = new Dictionary<int, stageitemdata>();
+            for (int j = 0; j < 10; j++)
+            {
+                stageitemdata sss = new stageitemdata();
+                stageitemdata stt = new stageitemdata();
+                int.TryParse(dic[i][j * 3], out sss.starNum);
+                int.TryParse(dic[i][j * 3 + 1], out sss.questionCorrectNum);
+                int.TryParse(dic[i][j * 3 + 2], out sss.questionMaxNum);
+                int.TryParse(dic[i][j * 3], out stt.starNum);
+                int.TryParse(dic[i][j * 3 + 1], out stt.questionCorrectNum);
+                int.TryParse(dic[i][j * 3 + 2], out stt.questionMaxNum);
+                st.Add(j, sss);
+                stss.Add(j, stt);
+            }
+            m_StarNumList.Add(i, st);
+            _lastStarNumList.Add(i, stss);
+        }
+    }
+    public bool m_isUnlockNew = false;//主界面引导箭头
+    public bool m_isUnlockNewType = false;
+    /// <summary>
+    /// Stage unlock per chapter is total stars / 3; for example 14 stars gives 4.
+    /// </summary>
+    public void save()
+    {
+        string f_csvOut;
+
+        int index_1 = m_StarNumList.Count;
+        string[] m_save = new string[index_1];
+        for (int a = 0; a < index_1; a++)
+        {
+            string z1 = "";//StarNum 分数缓存
+            int z2 = 0;
+            for (int b = 0; b < m_StarNumList[0].Count; b++)
+            {
+                z1 += m_StarNumList[a][b].starNum + "|" + m_StarNumList[a][b].questionCorrectNum + "|" + m_StarNumList[a][b].questionMaxNum + "|";
+                z2 += m_StarNumList[a][b].starNum;
+            }
+            m_save[a] = z1;
+            int _last = m_StageUnlockLV[a];
+            m_StageUnlockLV[a] = z2 / 3;
+            if (m_StageUnlockLV[a] > _last)
+                m_isFirstUnlocStage = true;
+            // 30 stars means every stage of a chapter has 3 stars; chapters 1 and 2 then unlock
+            // the next type if it is not unlocked yet.
+            if (z2 == 30)
+            {
+                //首次完成第一章
+                if ((int)m_TixingToStart == 0 && (int)a == 0)
+                {
+                    for (int y = 0; y < m_TixingUnlockLV.Length; y++)
+                    {
+                        // Digits are stored as ASCII chars, so subtracting 48 gives the type
+                        // number.
+                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 0 + 1))
+                        {
+                            m_isUnlockNew = false;
+                            break;
+                        }
+                        else
+                            m_isUnlockNew = true;
+                    }
+                    if (m_isUnlockNew)
+                        UnLock(1);
+                }
+                //第一次完成第二章
+                if (m_TixingToStart == StaticDate.m_TixingType.Encyclopedia && (int)a == 1)
+                {
+                    for (int y = 0; y < m_TixingUnlockLV.Length; y++)
+                    {
+                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 1 + 1))
+                        {
+                            m_isUnlockNew = false;
+                            break;
+                        }
+
+                        else
+                            m_isUnlockNew = true;
+                    }
+                    if (m_isUnlockNew)
+                        UnLock(2);
+                }
+                //第一次完成第三章
+                if (m_TixingToStart == StaticDate.m_TixingType.Music && (int)a == 2)
+                {
+                    for (int y = 0; y < m_TixingUnlockLV.Length; y++)
+                    {
+                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 2 + 1))
+                        {
+                            m_isUnlockNew = false;
+                            break;
+                        }
+                        else
+                            m_isUnlockNew = true;
+                    }
+                }
+                //第一次完成第四章
+                if (m_TixingToStart == StaticDate.m_TixingType.History && (int)a == 3)
+                {
+                    for (int y = 0; y < m_TixingUnlockLV.Length; y++)
+                    {
+                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 3 + 1))
+                        {
+                            m_isUnlockNew = false;
+                            break;
+                        }
+                        else
+                            m_isUnlockNew = true;
+                    }
+                }
+            }
+        }
+        string m_S = m_StageUnlockLV[0] + "|" + m_StageUnlockLV[1] + "|" + m_StageUnlockLV[2] + "|" + m_StageUnlockLV[3];
+        string m_L = "";
+        foreach (char ch in m_TixingUnlockLV)
+        {
+            m_L += ch.ToString();
+        }
+        // The field order here must match the indices read in Load.
+        f_csvOut = EncryptHelp.MD5.MD5Encrypt(m_Version) + "," + EncryptHelp.MD5.MD5Encrypt(m_L + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_S) + "," + EncryptHelp.MD5.MD5Encrypt((int)m_TixingToStart + "")
+            + "," + EncryptHelp.MD5.MD5Encrypt(m_CurrentStage + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_Guagqia + "")
+            + "," + EncryptHelp.MD5.MD5Encrypt(m_SP + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_SPCD + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_itemNum + "")
+            + "," + EncryptHelp.MD5.MD5Encrypt(m_OnLineTime + "") + "," + EncryptHelp.MD5.MD5Encrypt(System.DateTime.Now.ToFileTimeUtc() + "")
+            + "," + EncryptHelp.MD5.MD5Encrypt(m_save[0]) + "," + EncryptHelp.MD5.MD5Encrypt(m_save[1]) + "," + EncryptHelp.MD5.MD5Encrypt(m_save[2]) + "," + EncryptHelp.MD5.MD5Encrypt(m_save[3])
+            + "," + EncryptHelp.MD5.MD5Encrypt(m_ShowStage + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_UsedHelp + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_HaveReminded + "");
+        WriteFile(f_csvOut);
+    }
+    private void CreatNew()
+    {
+        string f_csvOut;
+        // Default save: type 0 unlocked, 100 stamina, SPCD 300, 1 item, each stage 0 stars out of
+        // 10 questions.
+        f_csvOut =
+            EncryptHelp.MD5.MD5Encrypt(m_Version) + "," +
+            EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0|0|0|0") + "," + EncryptHelp.MD5.MD5Encrypt("0") + ","
+            + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("100")
+            + "," + EncryptHelp.MD5.MD5Encrypt("300") + "," + EncryptHelp.MD5.MD5Encrypt("1") + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0")
+            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("1");
+        WriteFile(f_csvOut);
+    }
+    /// <summary>
+    /// Items are capped at 999 and stamina at 200, applied after every purchase.
+    /// </summary>
+    public void BuyItem(int m_itemID)
+    {
+        switch (m_itemID)
+        {
+            case 100:
+                Myhero.m_itemNum += 1;
+                break;
+            case 101:
+                Myhero.m_itemNum += 10;
+                break;
+            case 102:
+                Myhero.m_itemNum += 25;
+                break;
+            case 200:
+                Myhero.m_SP += 1;
+                break;
+            case 201:
+                Myhero.m_SP += 10;
+                break;
+            case 202:
+                Myhero.m_SP += 25;
+                break;
+        }
+        if (Myhero.m_SP > 200)
+            Myhero.m_SP = 200;
+        if (Myhero.m_itemNum > 999)
+            Myhero.m_itemNum = 999;
+
+        if (GameControl.Instance && GameControl.Instance.RefreshSPHandle != null)
+        {
+            GameControl.Instance.RefreshSPHandle();
+        }
+        if (UI_Tilitips.Instance)
+            UI_Tilitips.Instance.SetShow(false,true);
+    }
+    /// <summary>
+    /// Keeps the best result only: correct count and stars are updated only when they do not fall
+    /// below the stored values.
+    /// </summary>
+    public void CalculateBeforeSave(int m_CurrentCorrectNum)
+    {
+        ini_lastStar();
+        m_StarNumList[(int)m_TixingToStart][m_CurrentStage].questionMaxNum = GetQuestionMaxNum(m_CurrentStage);
+        if (m_CurrentCorrectNum >= m_StarNumList[(int)m_TixingToStart][m_CurrentStage].questionCorrectNum && m_CurrentCorrectNum <= GetQuestionMaxNum(m_CurrentStage))
+        {
+            m_StarNumList[(int)m_TixingToStart][m_CurrentStage].questionCorrectNum = m_CurrentCorrectNum;
+        }
+        if (GetStarNum((float)m_CurrentCorrectNum / (float)GetQuestionMaxNum(m_CurrentStage)) >= m_StarNumList[(int)m_TixingToStart][m_CurrentStage].starNum)
+        {
+            m_StarNumList[(int)m_TixingToStart][m_CurrentStage].starNum = GetStarNum((float)m_CurrentCorrectNum / (float)GetQuestionMaxNum(m_CurrentStage));
+        }
+    }
+    /// <summary>
+    /// Under 60% gives 0 stars, 60-79% 1, 80-99% 2, and exactly 100% 3; for example 8/10 gives 2.
+    /// </summary>
+    public int GetStarNum(float m_rate)
+    {
+        int m_starNum = 0;
+        if (m_rate >= 0.6f && m_rate < 0.8f)
+        {
+            m_starNum = 1;
+        }
+        else if (m_rate >= 0.8f && m_rate < 1f)
+        {
+            m_starNum = 2;
+        }
+        else if (m_rate == 1f)
+        {
+            m_starNum = 3;
+        }
+        else
+        {
+            m_starNum = 0;
+        }
+        return m_starNum;
+    }
+    public int GetQuestionMaxNum(int m_CurStage)
+    {
+        int m_QuesiontNum = 0;
+        if (m_CurStage == 2)
+        {
+            m_QuesiontNum = 10;
+        }
+        else if (m_CurStage == 1)
+        {
+            m_QuesiontNum = 10;
+        }
+        else
+        {
+            m_QuesiontNum = 10;
+        }
+        return m_QuesiontNum;
+
+    }
+    /// <summary>
+    /// True when the digit for index is present in the unlocked list.
+    /// </summary>
+    public bool _isUnLock(int index)
+    {
+        for (int i = 0; i < m_TixingUnlockLV.Length; i++)
+        {
+            if ((Convert.ToInt32(m_TixingUnlockLV[i] - 48) == (index)))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+    /// <summary>
+    /// Appends the new type digit, so an index above 9 would not map to a single digit.
+    /// </summary>
+    public void UnLock(int m_index)
+    {
+        int _len = m_TixingUnlockLV.Length;
+        char[] buf = new char[_len + 1];
+        for (int i = 0; i < _len;i++ )
+        {
+            buf[i] = m_TixingUnlockLV[i];
+        }
+        buf[_len] =  Convert.ToChar(m_index + 48);
+        m_TixingUnlockLV = buf;
+
+        if (PhotonGame.Instance)
+            PhotonGame.Instance.Update_TongjiRenshu(m_index, 1000, 1);
+        if (UI_TixingPanel.Instance)
+            UI_TixingPanel.Instance.UnlockTixing(m_index);
+
+    }
+    public void ini_lastStar()
+    {
+        for (int i = 0; i <= m_CurrentStage;i++ )
+        {
+            int lastStar = m_StarNumList[(int)m_TixingToStart][i].starNum;
+            _lastStarNumList[(int)m_TixingToStart][i].starNum = lastStar;
+        }
+    }
+    public int m_SelectedStage;
+    public GameObject m_lastBtn;
+    public bool m_isReturn;
+    public int m_TiXingToUnlock;
+    public bool m_haveConnected;
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Window that hides itself when _Return is called.
+/// </summary>
+public class PauseWin : MonoBehaviour {
+
+    public static PauseWin Insetence;
+    void Awake()
+    {
+        Insetence = this;
+    }
+    void _Return()
+    {
+        gameObject.SetActive(false);
+    }
+    void _musicOn()
+    {
+
+    }
+}
