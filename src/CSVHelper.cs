@@ -51,12 +51,3 @@ public class CSVHelper
         return m_str;
     }
 }
-public class EncyclopediaConfigItem
-{
-    public int m_ID; 
-    public string m_Question; 
-    public string m_Correct; 
-    public string m_Wrong1; 
-    public string m_Wrong2; 
-    public string m_Wrong3;
-}

@@ -181,7 +181,7 @@ public class PhotonGame : MonoBehaviour, IPhotonPeerListener
                 {
                     if (UI_Error.Instance)
                     {
-                        UI_Error.Instance.setShow(true,UI_Error.uiErrortype.timeout);
+                        UI_Error.Instance.setShow(true,(int)UI_Error.m_Error.VersionError);
                     }
                 }
                 

@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The rules that need no scene, through Hero with a temporary save folder.</summary>
+public class HeroTests
+{
+    public HeroTests()
+    {
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("hero").FullName;
+    }
+
+    [Fact]
+    public void SaveFileIsCreatedWithDefaultsReadBackAndReplacedUnderAnotherVersion()
+    {
+        Hero first = new Hero();
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "HeroStatus.csv")));
+        Assert.Equal(new[] { 100, 1, 300 }, new[] { first.m_SP, first.m_itemNum, first.m_SPCD });
+        Assert.Equal("0", new string(first.m_TixingUnlockLV));
+
+        first.m_SP = 42;
+        first.m_StarNumList[0][3].starNum = 2;
+        first.save();
+        Hero second = new Hero();
+        Assert.Equal(42, second.m_SP);
+        Assert.Equal(2, second.m_StarNumList[0][3].starNum);
+
+        second.m_Version = "Version_0.1";
+        second.save();
+        Hero third = new Hero();
+        Assert.Equal(100, third.m_SP);
+        Assert.Equal(0, third.m_StarNumList[0][3].starNum);
+    }
+
+    [Fact]
+    public void StarsFollowTheRateAndTheBestResultIsKept()
+    {
+        Hero hero = new Hero();
+        Assert.Equal(new[] { 0, 1, 1, 2, 2, 3 }, new[] { 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f }.Select(hero.GetStarNum));
+
+        hero.m_CurrentStage = 2;
+        hero.CalculateBeforeSave(9);
+        hero.CalculateBeforeSave(6);
+        Assert.Equal(2, hero.m_StarNumList[0][2].starNum);
+        Assert.Equal(9, hero.m_StarNumList[0][2].questionCorrectNum);
+    }
+
+    [Fact]
+    public void BuyItemCapsStaminaAt200AndItemsAt999()
+    {
+        Hero.Myhero.m_SP = 190;
+        Hero.Myhero.m_itemNum = 990;
+        Hero.Myhero.BuyItem(201);
+        Hero.Myhero.BuyItem(102);
+        Assert.Equal(200, Hero.Myhero.m_SP);
+        Assert.Equal(999, Hero.Myhero.m_itemNum);
+        Hero.Myhero.BuyItem(200);
+        Hero.Myhero.BuyItem(100);
+        Assert.Equal(200, Hero.Myhero.m_SP);
+        Assert.Equal(999, Hero.Myhero.m_itemNum);
+    }
+
+    [Fact]
+    public void ThirtyStarsInTheFirstChapterUnlockTheSecondCategory()
+    {
+        Hero hero = new Hero();
+        for (int stage = 0; stage < 9; stage++) hero.m_StarNumList[0][stage].starNum = 3;
+        hero.save();
+        Assert.False(hero._isUnLock(1));
+        Assert.Equal(9, hero.m_StageUnlockLV[0]);
+
+        hero.m_StarNumList[0][9].starNum = 3;
+        hero.save();
+        Assert.True(hero._isUnLock(1));
+        Assert.True(hero.m_isUnlockNew);
+        Assert.Equal(10, hero.m_StageUnlockLV[0]);
+    }
+
+    [Fact]
+    public void GetSPRestoresAPointPer300SecondsOffUnlessItPasses100()
+    {
+        Hero hero = new Hero();
+        long now = DateTime.Now.ToFileTimeUtc();
+        hero.m_OffLineTime = now - 1500 * 10000000L;
+        hero.m_OnLineTime = now;
+        hero.m_SP = 50;
+        hero.GetSP();
+        Assert.Equal(55, hero.m_SP);
+
+        hero.m_SP = 97;
+        hero.GetSP();
+        Assert.Equal(97, hero.m_SP);
+    }
+
+    [Fact]
+    public void SetSPCDDataFormatsMinutesAndSeconds()
+    {
+        GameControl control = new GameObject("GameControl").AddComponent<GameControl>();
+        Assert.Equal("05:05", control.SetSPCDData(305));
+        Assert.Equal("10:00", control.SetSPCDData(600));
+        Assert.Equal("00:09", control.SetSPCDData(9));
+        Assert.Equal("00:00", control.SetSPCDData(0));
+    }
+}
