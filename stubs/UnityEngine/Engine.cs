@@ -31,9 +31,10 @@ namespace UnityEngine
         /// named scene with its registered builder, then wakes the new objects.</summary>
         public static void LoadScene(string name)
         {
-            foreach (GameObject g in Live().Where(g => g.transform.parent == null && !g.kept).ToList())
+            foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.kept).ToList())
                 Kill(g);
             Application.loadedLevelName = name;
+            if (!scenes.ContainsKey(name)) { Debug.LogError("No scene named " + name); return; }
             building = true;
             try { scenes[name](); }
             finally { building = false; }

@@ -155,6 +155,8 @@ namespace UnityEngine
             set { localPosition = mParent == null ? value : value - mParent.position; }
         }
         public void Translate(Vector3 translation) { localPosition = localPosition + translation; }
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int index) { return children[index]; }
     }
 
     public sealed class Coroutine { }

@@ -1,0 +1,9 @@
+// The host program's GameMain scene, built in code.
+using UnityEngine;
+
+static partial class Program
+{
+    static void GameMain()
+    {
+    }
+}

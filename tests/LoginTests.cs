@@ -1,0 +1,87 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>The Login scene through the host's own loop and commands.</summary>
+public class LoginTests
+{
+    [Fact]
+    public void LogoThenLoginObjectAndLoadingUntilTheServerAnswersGetSP()
+    {
+        using (var alone = new HostSession("127.0.0.1:9"))
+        {
+            string early = alone.Do("wait 0.5", "show");
+            Assert.NotNull(HostSession.Line(early, "Logo"));
+            Assert.Null(HostSession.Line(early, "Login"));
+            string later = alone.Do("wait 2.5", "show");
+            Assert.Null(HostSession.Line(later, "Logo"));
+            Assert.NotNull(HostSession.Line(later, "Login"));
+            Assert.Equal("Loading \"Connecting...\"", HostSession.Line(later, "Loading"));
+            Assert.Null(HostSession.Line(later, "PressToStart"));
+        }
+        GameServer server = HostSession.Server();
+        using var host = new HostSession("127.0.0.1:" + server.Port);
+        string shown = host.Do("wait 3", "show");
+        Assert.Equal("PressToStart \"Press OK to start\"", HostSession.Line(shown, "PressToStart"));
+        Assert.Null(HostSession.Line(shown, "Loading"));
+        server.Stop();
+    }
+
+    [Fact]
+    public void LoginLoadsGameMainOnceForTwoPresses()
+    {
+        GameServer server = HostSession.Server();
+        using var host = new HostSession("127.0.0.1:" + server.Port);
+        string shown = host.Do("wait 3", "click Login", "click Login", "wait 1", "show");
+        Assert.Single(Regex.Matches(shown, "LoadLevelAsync GameMain"));
+        Assert.Contains("scene: GameMain", shown);
+        server.Stop();
+    }
+
+    [Fact]
+    public void WithoutAServerTheErrorDialogOpensAfter20SecondsAndItsButtonQuits()
+    {
+        using var host = new HostSession("127.0.0.1:9");
+        string shown = host.Do("key T", "wait 2", "show");
+        Assert.Null(HostSession.Line(shown, "ErrorMessage"));
+        shown = host.Do("wait 1", "show");
+        Assert.Contains("The game server cannot be reached", HostSession.Line(shown, "ErrorMessage"));
+        Assert.Contains("[app] Quit", host.Do("click ErrorClose") + host.End());
+    }
+
+    [Fact]
+    public void ALoginOfAnotherVersionOpensTheErrorDialog()
+    {
+        GameServer server = HostSession.Server("9.9.9");
+        using var host = new HostSession("127.0.0.1:" + server.Port);
+        string shown = host.Do("wait 2", "show");
+        Assert.Contains("This version of the game is out of date", HostSession.Line(shown, "ErrorMessage"));
+        server.Stop();
+    }
+
+    [Fact]
+    public void TheSaveFileIsWrittenAtTheFirstStartAndReadBackAtTheNext()
+    {
+        string first;
+        string save;
+        using (var host = new HostSession("127.0.0.1:9"))
+        {
+            first = host.Do("wait 0.1") + host.End();
+            save = host.Save;
+        }
+        string file = Path.Combine(save, "HeroStatus.csv");
+        Assert.Contains("Didn't exist HeroStatus.csv", first);
+        Assert.Equal(18, File.ReadAllText(file).Trim().Split(',').Length);
+
+        string[] fields = File.ReadAllText(file).Trim().Split(',');
+        fields[6] = EncryptHelp.MD5.MD5Encrypt("77");
+        File.WriteAllText(file, string.Join(",", fields));
+        using (var host = new HostSession("127.0.0.1:9", save))
+        {
+            string next = host.Do("wait 0.1") + host.End();
+            Assert.DoesNotContain("Didn't exist", next);
+        }
+        Assert.Equal("77", EncryptHelp.MD5.MD5Decrypt(File.ReadAllText(file).Trim().Split(',')[6]));
+    }
+}
