@@ -84,8 +84,8 @@ static partial class Program
         }
     }
 
-    /// <summary>The click that the object's button gives: its bound handler, else OnClick, as
-    /// NGUI's button sends it. An object whose BoxCollider is off takes no click.</summary>
+    /// <summary>The click that the object's button gives, as NGUI's does: the handler that the
+    /// scene binds to it, and OnClick to its scripts. An object whose BoxCollider is off takes no click.</summary>
     static void Click(string name)
     {
         GameObject button = Find(name);
@@ -93,8 +93,9 @@ static partial class Program
         BoxCollider collider = button.GetComponent<BoxCollider>();
         if (collider && !collider.enabled) { Console.WriteLine(name + " takes no click"); return; }
         UICamera.selectedObject = button;
-        if (clicks.TryGetValue(button, out Action handler)) handler();
-        else button.SendMessage("OnClick");
+        bool bound = clicks.TryGetValue(button, out Action handler);
+        if (bound) handler();
+        button.SendMessage("OnClick", bound ? SendMessageOptions.DontRequireReceiver : SendMessageOptions.RequireReceiver);
     }
 
     static GameObject Find(string name)

@@ -12,6 +12,8 @@ public class Btn_Unlock : MonoBehaviour {
 	}
 
 	public void OnClick () {
+		Hero.Myhero.m_lastBtn = UICamera.selectedObject;
+		UI_MessageBox.Instance.MessageBox(StringsConfig.Instance.GetString("lbl_unlock_confirm"), Comfirm);
 	}
 
 

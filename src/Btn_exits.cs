@@ -14,6 +14,8 @@ public class Btn_exits : MonoBehaviour {
         switch (m_type)
         {
             case exitstype.yes:
+                if (PhotonGame.Instance)
+                    PhotonGame.Instance.Request_QuitGame();
                 // save
                 Hero.Myhero.save();
                 Application.Quit();

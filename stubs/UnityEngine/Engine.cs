@@ -63,8 +63,8 @@ namespace UnityEngine
             Input.NextFrame();
             foreach (Behaviour b in Running())
                 if (!b.started) { b.started = true; Call(b, "Start"); }
-            foreach (Behaviour b in Running()) Call(b, "FixedUpdate");
-            foreach (Behaviour b in Running()) Call(b, "Update");
+            foreach (Behaviour b in Started()) Call(b, "FixedUpdate");
+            foreach (Behaviour b in Started()) Call(b, "Update");
             foreach (Invocation i in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList())
             {
                 if (i.cancelled) continue;
@@ -75,7 +75,7 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.cancelled);
             foreach (Routine r in routines.Where(r => r.due <= Time.time && r.frame < Time.frameCount).ToList())
                 if (routines.Contains(r)) Step(r);
-            foreach (Behaviour b in Running()) Call(b, "LateUpdate");
+            foreach (Behaviour b in Started()) Call(b, "LateUpdate");
             foreach (var d in doomed.Where(d => d.Value <= Time.time).ToList())
             {
                 doomed.Remove(d);
@@ -102,6 +102,12 @@ namespace UnityEngine
         {
             return Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Behaviour>()
                 .Where(b => b.enabled && !b.destroyed && b.awoken).ToList();
+        }
+
+        /// <summary>The running scripts whose Start has been called.</summary>
+        static List<Behaviour> Started()
+        {
+            return Running().Where(b => b.started).ToList();
         }
 
         internal static void Register(GameObject go) { objects.Add(go); }

@@ -88,12 +88,13 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method, private ones too, on every script of this object.</summary>
-        public void SendMessage(string methodName)
+        public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
                 received |= Engine.Call(c, methodName);
-            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
         public static GameObject FindGameObjectWithTag(string tag)
@@ -159,6 +160,7 @@ namespace UnityEngine
         public Transform GetChild(int index) { return children[index]; }
     }
 
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public sealed class Coroutine { }
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction
