@@ -9,7 +9,7 @@ public class LoginTests
     [Fact]
     public void LogoThenLoginObjectAndLoadingUntilTheServerAnswersGetSP()
     {
-        using (var alone = new HostSession("127.0.0.1:9"))
+        using (var alone = new HostSession(version: null))
         {
             string early = alone.Do("wait 0.5", "show");
             Assert.NotNull(HostSession.Line(early, "Logo"));
@@ -20,29 +20,25 @@ public class LoginTests
             Assert.Equal("Loading \"Connecting...\"", HostSession.Line(later, "Loading"));
             Assert.Null(HostSession.Line(later, "PressToStart"));
         }
-        GameServer server = HostSession.Server();
-        using var host = new HostSession("127.0.0.1:" + server.Port);
+        using var host = new HostSession();
         string shown = host.Do("wait 3", "show");
         Assert.Equal("PressToStart \"Press OK to start\"", HostSession.Line(shown, "PressToStart"));
         Assert.Null(HostSession.Line(shown, "Loading"));
-        server.Stop();
     }
 
     [Fact]
     public void LoginLoadsGameMainOnceForTwoPresses()
     {
-        GameServer server = HostSession.Server();
-        using var host = new HostSession("127.0.0.1:" + server.Port);
+        using var host = new HostSession();
         string shown = host.Do("wait 3", "click Login", "click Login", "wait 1", "show");
         Assert.Single(Regex.Matches(shown, "LoadLevelAsync GameMain"));
         Assert.Contains("scene: GameMain", shown);
-        server.Stop();
     }
 
     [Fact]
     public void WithoutAServerTheErrorDialogOpensAfter20SecondsAndItsButtonQuits()
     {
-        using var host = new HostSession("127.0.0.1:9");
+        using var host = new HostSession(version: null);
         string shown = host.Do("key T", "wait 2", "show");
         Assert.Null(HostSession.Line(shown, "ErrorMessage"));
         shown = host.Do("wait 1", "show");
@@ -53,11 +49,9 @@ public class LoginTests
     [Fact]
     public void ALoginOfAnotherVersionOpensTheErrorDialog()
     {
-        GameServer server = HostSession.Server("9.9.9");
-        using var host = new HostSession("127.0.0.1:" + server.Port);
+        using var host = new HostSession(version: "9.9.9");
         string shown = host.Do("wait 2", "show");
         Assert.Contains("This version of the game is out of date", HostSession.Line(shown, "ErrorMessage"));
-        server.Stop();
     }
 
     [Fact]
@@ -65,7 +59,7 @@ public class LoginTests
     {
         string first;
         string save;
-        using (var host = new HostSession("127.0.0.1:9"))
+        using (var host = new HostSession(version: null))
         {
             first = host.Do("wait 0.1") + host.End();
             save = host.Save;
@@ -77,7 +71,7 @@ public class LoginTests
         string[] fields = File.ReadAllText(file).Trim().Split(',');
         fields[6] = EncryptHelp.MD5.MD5Encrypt("77");
         File.WriteAllText(file, string.Join(",", fields));
-        using (var host = new HostSession("127.0.0.1:9", save))
+        using (var host = new HostSession(save, null))
         {
             string next = host.Do("wait 0.1") + host.End();
             Assert.DoesNotContain("Didn't exist", next);
