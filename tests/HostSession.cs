@@ -46,9 +46,9 @@ public sealed class HostSession : IDisposable
     }
 
     /// <summary>Logs in at 8x speed and returns the session on the category menu.</summary>
-    public static HostSession Menu(Action<Hero> change = null)
+    public static HostSession Menu(Action<Hero> change = null, string save = null)
     {
-        var host = new HostSession(change == null ? null : Prepared(change));
+        var host = new HostSession(change == null ? save : Prepared(change));
         host.Do("key T", "wait 0.5", "click Login", "wait 0.5");
         return host;
     }

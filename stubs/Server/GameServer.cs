@@ -20,10 +20,12 @@ public class GameServer
     readonly List<Libaodata> libao;
     readonly Dictionary<string, int> roles = new Dictionary<string, int>();
     readonly HashSet<(int, string)> redeemed = new HashSet<(int, string)>();
-    readonly Dictionary<Operation_Code, int> counts = new Dictionary<Operation_Code, int>();
 
     /// <summary>When each role last quit, as FileTime UTC.</summary>
     public readonly Dictionary<int, long> LastQuit = new Dictionary<int, long>();
+
+    /// <summary>How many statistics requests came, by operation name.</summary>
+    public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
 
     public GameServer(IPEndPoint address, string version)
     {
@@ -119,8 +121,8 @@ public class GameServer
             case Operation_Code.Tongji_renshu:
             case Operation_Code.Tongji_tili:
             case Operation_Code.Tongji_daoju:
-                counts[code] = counts.TryGetValue(code, out int n) ? n + 1 : 1;
-                Console.WriteLine("[server] " + code + " count " + counts[code]);
+                Counts[code.ToString()] = Counts.TryGetValue(code.ToString(), out int n) ? n + 1 : 1;
+                Console.WriteLine("[server] " + code + " count " + Counts[code.ToString()]);
                 return (short)Error_Code.OK;
         }
         return (short)Error_Code.OK;
