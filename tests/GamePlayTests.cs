@@ -146,6 +146,7 @@ public class GamePlayTests
         Assert.Equal("UnlockButtonText \"Take a look now\"", Line(shown, "UnlockButtonText"));
         Assert.NotNull(Line(shown, "Stay"));
         shown = host.Do("click Go", "wait 0.05", "show");
+        Assert.Contains("[audio] Play BGM_Main", shown);
         Assert.NotNull(Line(shown, "TixingRoot"));
         Assert.NotNull(Line(shown, "Lock_1"));
         Assert.Null(Line(host.Do("wait 0.4", "show"), "Lock_1"));

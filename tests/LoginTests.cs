@@ -73,9 +73,11 @@ public class LoginTests
         File.WriteAllText(file, string.Join(",", fields));
         using (var host = new HostSession(save, null))
         {
-            string next = host.Do("wait 0.1") + host.End();
-            Assert.DoesNotContain("Didn't exist", next);
+            string shown = host.Do("key T", "wait 0.5", "click Login", "wait 0.5", "show");
+            Assert.DoesNotContain("Didn't exist", shown);
+            Assert.Equal("SP \"77\"", HostSession.Line(shown, "SP"));
+            host.Do("key Delete", "wait 0.1");
+            Assert.False(File.Exists(file));
         }
-        Assert.Equal("77", EncryptHelp.MD5.MD5Decrypt(File.ReadAllText(file).Trim().Split(',')[6]));
     }
 }
