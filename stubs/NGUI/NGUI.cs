@@ -69,35 +69,46 @@ public class SpringPanel : MonoBehaviour
     }
 }
 
+/// <summary>Runs a tween from its start to its end over the duration, then disables itself.</summary>
+public abstract class UITweener : MonoBehaviour
+{
+    float duration, elapsed;
+
+    protected void Play(float seconds)
+    {
+        duration = seconds;
+        elapsed = 0f;
+        enabled = true;
+    }
+    protected abstract void Apply(float factor);
+    void Update()
+    {
+        elapsed += Time.deltaTime;
+        Apply(duration > 0f ? elapsed / duration : 1f);
+        if (elapsed >= duration) enabled = false;
+    }
+}
+
 /// <summary>Reaches the scale over the duration.</summary>
-public class TweenScale : MonoBehaviour
+public class TweenScale : UITweener
 {
     Vector3 from, to;
-    float duration, elapsed;
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
         TweenScale tween = go.GetComponent<TweenScale>() ?? go.AddComponent<TweenScale>();
         tween.from = go.transform.localScale;
         tween.to = scale;
-        tween.duration = duration;
-        tween.elapsed = 0f;
-        tween.enabled = true;
+        tween.Play(duration);
         return tween;
     }
-    void Update()
-    {
-        elapsed += Time.deltaTime;
-        transform.localScale = Vector3.Lerp(from, to, duration > 0f ? elapsed / duration : 1f);
-        if (elapsed >= duration) enabled = false;
-    }
+    protected override void Apply(float factor) { transform.localScale = Vector3.Lerp(from, to, factor); }
 }
 
 /// <summary>Reaches the colour of the object's label or sprite over the duration.</summary>
-public class TweenColor : MonoBehaviour
+public class TweenColor : UITweener
 {
     Color from, to;
-    float duration, elapsed;
 
     Color current
     {
@@ -109,17 +120,10 @@ public class TweenColor : MonoBehaviour
         TweenColor tween = go.GetComponent<TweenColor>() ?? go.AddComponent<TweenColor>();
         tween.from = tween.current;
         tween.to = color;
-        tween.duration = duration;
-        tween.elapsed = 0f;
-        tween.enabled = true;
+        tween.Play(duration);
         return tween;
     }
-    void Update()
-    {
-        elapsed += Time.deltaTime;
-        current = Color.Lerp(from, to, duration > 0f ? elapsed / duration : 1f);
-        if (elapsed >= duration) enabled = false;
-    }
+    protected override void Apply(float factor) { current = Color.Lerp(from, to, factor); }
 }
 
 /// <summary>The object that has the remote's focus.</summary>

@@ -56,13 +56,13 @@ namespace UnityEngine
         static Dictionary<string, string> values;
         static string loadedFrom;
 
-        static string File_ { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+        static string SaveFile { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
         static Dictionary<string, string> Values()
         {
-            if (values == null || loadedFrom != File_)
+            if (values == null || loadedFrom != SaveFile)
             {
-                loadedFrom = File_;
-                values = File.Exists(File_) ? File.ReadAllLines(File_).Select(l => l.Split('=', 2))
+                loadedFrom = SaveFile;
+                values = File.Exists(SaveFile) ? File.ReadAllLines(SaveFile).Select(l => l.Split('=', 2))
                     .Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
             }
             return values;
@@ -71,7 +71,7 @@ namespace UnityEngine
         {
             if (Values().TryGetValue(key, out string old) && old == value) return;
             values[key] = value;
-            File.WriteAllLines(File_, values.Select(p => p.Key + "=" + p.Value));
+            File.WriteAllLines(SaveFile, values.Select(p => p.Key + "=" + p.Value));
         }
         public static int GetInt(string key, int defaultValue)
         {
