@@ -4,8 +4,6 @@ using UnityEngine;
 
 static partial class Program
 {
-    static void Bind(GameObject button, System.Action handler) { clicks[button] = handler; }
-
     /// <summary>An effect prefab that removes itself after a second.</summary>
     static GameObject Effect(string name)
     {

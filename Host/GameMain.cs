@@ -28,8 +28,10 @@ static partial class Program
         UI_MessageBox box = Obj("UI_MessageBox", root).AddComponent<UI_MessageBox>();
         box.m_UIroot = Obj("MessageRoot", box.gameObject);
         box.m_Messages = Label("Message", box.m_UIroot);
-        box.m_Btn_Comfirm = Button("Confirm", box.m_UIroot, box.OnConfirmClick);
-        box.m_Btn_Cancel = Button("Cancel", box.m_UIroot, box.OnCancelClick);
+        box.m_Btn_Comfirm = Button("Confirm", box.m_UIroot);
+        Bind(box.m_Btn_Comfirm, box.OnConfirmClick);
+        box.m_Btn_Cancel = Button("Cancel", box.m_UIroot);
+        Bind(box.m_Btn_Cancel, box.OnCancelClick);
 
         Tilitips(root);
         Gift(root);

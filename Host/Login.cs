@@ -18,8 +18,7 @@ static partial class Program
         UI_Error error = Obj("UI_Error", root).AddComponent<UI_Error>();
         error.m_UIroot = Obj("ErrorWindow", error.gameObject, false);
         error.m_lable = Label("ErrorMessage", error.m_UIroot);
-        Btn_Error quit = null;
-        error.m_CloseBtn = Button("ErrorClose", error.m_UIroot, () => quit.quiteGame());
-        quit = error.m_CloseBtn.AddComponent<Btn_Error>();
+        error.m_CloseBtn = Button("ErrorClose", error.m_UIroot);
+        Bind(error.m_CloseBtn, error.m_CloseBtn.AddComponent<Btn_Error>().quiteGame);
     }
 }

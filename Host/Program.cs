@@ -59,7 +59,8 @@ static partial class Program
                 break;
             case "slide":
                 string[] parts = rest.Split(' ');
-                UISlider slider = Find(parts[0]) ? Find(parts[0]).GetComponent<UISlider>() : null;
+                GameObject found = Find(parts[0]);
+                UISlider slider = found ? found.GetComponent<UISlider>() : null;
                 if (slider && parts.Length > 1 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float value)) slider.value = value;
                 else Console.WriteLine("no slider: " + rest);
                 break;
@@ -140,20 +141,22 @@ static partial class Program
         return label;
     }
 
-    static UISprite Sprite(string name, GameObject parent, string spriteName = "", bool active = true)
+    static UISprite Sprite(string name, GameObject parent, string spriteName = "")
     {
-        UISprite sprite = Obj(name, parent, active).AddComponent<UISprite>();
+        UISprite sprite = Obj(name, parent).AddComponent<UISprite>();
         sprite.spriteName = spriteName;
         return sprite;
     }
 
-    static GameObject Button(string name, GameObject parent, Action handler = null, bool active = true)
+    static GameObject Button(string name, GameObject parent)
     {
-        GameObject button = Obj(name, parent, active);
+        GameObject button = Obj(name, parent);
         button.AddComponent<BoxCollider>();
-        if (handler != null) clicks[button] = handler;
         return button;
     }
+
+    /// <summary>The handler that the scene binds to a button's click.</summary>
+    static void Bind(GameObject button, Action handler) { clicks[button] = handler; }
 
     /// <summary>The main camera: its listener and its music, playing from the load.</summary>
     static void MainCamera()

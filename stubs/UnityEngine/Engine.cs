@@ -197,7 +197,7 @@ namespace UnityEngine
                 {
                     if (f.IsNotSerialized || f.IsInitOnly) continue;
                     object value = f.GetValue(from);
-                    if (value is Array array && !(value is string))
+                    if (value is Array array)
                     {
                         Array copied = (Array)array.Clone();
                         for (int i = 0; i < copied.Length; i++)
@@ -207,7 +207,6 @@ namespace UnityEngine
                     else if (value != null && map.TryGetValue(value, out object mapped)) value = mapped;
                     f.SetValue(to, value);
                 }
-            if (from is Transform ft) { ((Transform)to).localPosition = ft.localPosition; ((Transform)to).localScale = ft.localScale; }
         }
 
         internal static void LoadLevel(string name) { pendingScene = name; }
