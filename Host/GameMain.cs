@@ -69,6 +69,7 @@ static partial class Program
         gift.m_AdddaojuNum = Label("GiftItems", gift.m_buyback);
         gift.m_GetBtn = Button("GiftGet", gift.m_buyback);
         Bind(gift.m_GetBtn, gift.m_GetBtn.AddComponent<GetlibaoConfirm>().confirmGet);
+        Button("GiftClose", gift.m_UIroot).AddComponent<Btn_CloseBuytips>();
     }
 
     static void UnlockTips(GameObject root)

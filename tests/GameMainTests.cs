@@ -99,7 +99,7 @@ public class GameMainTests
     {
         using HostSession host = Menu();
         Assert.NotNull(Line(host.Do("click BuyItem", "show"), "GiftRoot"));
-        Assert.Null(Line(host.Do("key Escape", "wait 0.1", "show"), "GiftRoot"));
+        Assert.Null(Line(host.Do("click GiftClose", "wait 0.1", "show"), "GiftRoot"));
 
         string shown = host.Do("click Libao", "wait 0.3", "show");
         Assert.Equal("GiftTitle \"Enter your gift code\"", Line(shown, "GiftTitle"));
