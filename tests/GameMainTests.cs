@@ -74,7 +74,8 @@ public class GameMainTests
         Assert.Equal("Star3", Line(b, "Star3"));
         Assert.Null(Line(b, "Lock"));
         Assert.NotNull(Line(c, "Lock"));
-        Assert.Contains("LoadLevelAsync GamePlay", host.Do("click C", "wait 0.2", "click B", "wait 0.2"));
+        Assert.DoesNotContain("LoadLevelAsync", host.Do("click C", "wait 0.2"));
+        Assert.Contains("LoadLevelAsync GamePlay", host.Do("click B", "wait 0.2"));
     }
 
     [Fact]
@@ -156,7 +157,8 @@ public class GameMainTests
     public void ExitDialogYesTellsTheServerSavesAndQuits()
     {
         using HostSession host = Menu();
-        Assert.Null(Line(host.Do("key Escape", "wait 0.1", "click ExitNo", "wait 0.1", "show"), "ExitRoot"));
+        Assert.NotNull(Line(host.Do("key Escape", "wait 0.1", "show"), "ExitRoot"));
+        Assert.Null(Line(host.Do("click ExitNo", "wait 0.1", "show"), "ExitRoot"));
         string rest = host.Do("key Escape", "wait 0.1", "click ExitYes") + host.End();
         Assert.Contains("[app] Quit", rest);
         for (int i = 0; i < 50 && host.Server.LastQuit.Count == 0; i++) Thread.Sleep(100);

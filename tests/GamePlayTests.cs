@@ -108,6 +108,7 @@ public class GamePlayTests
         Assert.Matches("PlayOneShot SE_32[1-3] ", played);
         host.Do("click Settings", "click SoundOff", "click Continue", "wait 0.2");
         Assert.DoesNotContain("PlayOneShot", Answer(host, false));
+        Assert.Equal("Progress \"Question 3/10\"", Line(host.Do("show"), "Progress"));
     }
 
     [Fact]

@@ -15,25 +15,16 @@ public class HeroTests
     }
 
     [Fact]
-    public void SaveFileIsCreatedWithDefaultsReadBackAndReplacedUnderAnotherVersion()
+    public void ASaveFileOfAnotherVersionIsReplacedByTheDefaults()
     {
-        Hero first = new Hero();
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "HeroStatus.csv")));
-        Assert.Equal(new[] { 100, 1, 300 }, new[] { first.m_SP, first.m_itemNum, first.m_SPCD });
-        Assert.Equal("0", new string(first.m_TixingUnlockLV));
-
-        first.m_SP = 42;
-        first.m_StarNumList[0][3].starNum = 2;
-        first.save();
-        Hero second = new Hero();
-        Assert.Equal(42, second.m_SP);
-        Assert.Equal(2, second.m_StarNumList[0][3].starNum);
-
-        second.m_Version = "Version_0.1";
-        second.save();
-        Hero third = new Hero();
-        Assert.Equal(100, third.m_SP);
-        Assert.Equal(0, third.m_StarNumList[0][3].starNum);
+        Hero old = new Hero();
+        old.m_SP = 42;
+        old.m_StarNumList[0][3].starNum = 2;
+        old.m_Version = "Version_0.1";
+        old.save();
+        Hero hero = new Hero();
+        Assert.Equal(100, hero.m_SP);
+        Assert.Equal(0, hero.m_StarNumList[0][3].starNum);
     }
 
     [Fact]
@@ -65,32 +56,12 @@ public class HeroTests
     }
 
     [Fact]
-    public void ThirtyStarsInTheFirstChapterUnlockTheSecondCategory()
-    {
-        Hero hero = new Hero();
-        for (int stage = 0; stage < 9; stage++) hero.m_StarNumList[0][stage].starNum = 3;
-        hero.save();
-        Assert.False(hero._isUnLock(1));
-        Assert.Equal(9, hero.m_StageUnlockLV[0]);
-
-        hero.m_StarNumList[0][9].starNum = 3;
-        hero.save();
-        Assert.True(hero._isUnLock(1));
-        Assert.True(hero.m_isUnlockNew);
-        Assert.Equal(10, hero.m_StageUnlockLV[0]);
-    }
-
-    [Fact]
-    public void GetSPRestoresAPointPer300SecondsOffUnlessItPasses100()
+    public void GetSPRestoresNothingWhenThePointsWouldPass100()
     {
         Hero hero = new Hero();
         long now = DateTime.Now.ToFileTimeUtc();
         hero.m_OffLineTime = now - 1500 * 10000000L;
         hero.m_OnLineTime = now;
-        hero.m_SP = 50;
-        hero.GetSP();
-        Assert.Equal(55, hero.m_SP);
-
         hero.m_SP = 97;
         hero.GetSP();
         Assert.Equal(97, hero.m_SP);

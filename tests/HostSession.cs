@@ -64,6 +64,7 @@ public sealed class HostSession : IDisposable
         while ((line = process.StandardOutput.ReadLine()) != null && line != "> wait 0")
             printed.Add(line);
         Output.AddRange(printed);
+        Assert.DoesNotContain(printed, l => l.StartsWith("[error]"));
         return string.Join("\n", printed);
     }
 
