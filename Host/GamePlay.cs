@@ -40,6 +40,5 @@ static partial class Program
 
         Tilitips(root);
         Pause(root);
-        Exit(root);
     }
 }

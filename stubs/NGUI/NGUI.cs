@@ -1,6 +1,7 @@
 // Stand-in for the NGUI interface kit (not NGUI itself): the widgets, tweens and focus that the
 // game's scripts use, in the global namespace as NGUI's own classes are. Nothing is drawn: the
 // host program prints the widgets' texts and sprite names.
+using System;
 using UnityEngine;
 
 public class UILabel : MonoBehaviour
@@ -43,9 +44,11 @@ public class UIInput : MonoBehaviour
     }
 }
 
+/// <summary>Its value stays between 0 and 1.</summary>
 public class UISlider : MonoBehaviour
 {
-    public float value;
+    float mValue;
+    public float value { get { return mValue; } set { mValue = Math.Clamp(value, 0f, 1f); } }
 }
 
 public class UIScrollBar : UISlider { }

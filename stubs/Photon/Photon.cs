@@ -11,8 +11,8 @@ using System.Threading;
 
 namespace ExitGames.Client.Photon
 {
-    public enum ConnectionProtocol { Udp, Tcp }
-    public enum DebugLevel { OFF, ERROR, WARNING, INFO, ALL }
+    public enum ConnectionProtocol { Udp }
+    public enum DebugLevel { OFF, ERROR }
     public enum StatusCode { Connect, Disconnect }
 
     public class OperationResponse
@@ -107,7 +107,7 @@ namespace ExitGames.Client.Photon
     }
 
     /// <summary>Frames: a length, then kind, code, return code and a parameter dictionary of ints,
-    /// longs, strings, bytes and nested dictionaries.</summary>
+    /// longs, strings and nested dictionaries.</summary>
     public static class Wire
     {
         public const byte Hello = 0, Request = 1, Response = 2;
@@ -165,7 +165,6 @@ namespace ExitGames.Client.Photon
                 case int i: w.Write((byte)'i'); w.Write(i); break;
                 case long l: w.Write((byte)'l'); w.Write(l); break;
                 case string s: w.Write((byte)'s'); w.Write(s); break;
-                case byte b: w.Write((byte)'b'); w.Write(b); break;
                 case Dictionary<byte, object> d:
                     w.Write((byte)'D');
                     w.Write(d.Count);
@@ -182,7 +181,6 @@ namespace ExitGames.Client.Photon
                 case 'i': return r.ReadInt32();
                 case 'l': return r.ReadInt64();
                 case 's': return r.ReadString();
-                case 'b': return r.ReadByte();
                 case 'D':
                     var d = new Dictionary<byte, object>();
                     for (int n = r.ReadInt32(); n > 0; n--) { byte key = r.ReadByte(); d[key] = ReadValue(r); }

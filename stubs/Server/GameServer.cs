@@ -122,7 +122,6 @@ public class GameServer
             case Operation_Code.Tongji_tili:
             case Operation_Code.Tongji_daoju:
                 Counts[code.ToString()] = Counts.TryGetValue(code.ToString(), out int n) ? n + 1 : 1;
-                Console.WriteLine("[server] " + code + " count " + Counts[code.ToString()]);
                 return (short)Error_Code.OK;
         }
         return (short)Error_Code.OK;

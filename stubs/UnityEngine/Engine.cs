@@ -161,52 +161,34 @@ namespace UnityEngine
             objects.RemoveAll(g => g.destroyed);
         }
 
-        /// <summary>Copies a GameObject with its children and its components' field values;
-        /// references inside the copied tree point at the copies.</summary>
+        /// <summary>Copies a GameObject with its children and its components' field values.</summary>
         internal static GameObject Clone(GameObject original)
         {
-            var map = new Dictionary<object, object>();
-            GameObject copy = CloneTree(original, null, map);
-            foreach (var pair in map.Where(p => p.Key is Component).ToList())
-                CopyFields((Component)pair.Key, (Component)pair.Value, map);
+            GameObject copy = CloneTree(original, null);
             if (!building && copy.activeInHierarchy) Wake(copy);
             return copy;
         }
 
-        static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)
+        static GameObject CloneTree(GameObject source, Transform parent)
         {
             bool wasBuilding = building;
             building = true;
             var copy = new GameObject(source.name + (parent == null ? "(Clone)" : "")) { tag = source.tag };
             copy.transform.parent = parent;
             copy.SetActive(source.activeSelf);
-            map[source] = copy;
-            map[source.transform] = copy.transform;
             foreach (Component c in source.components)
-                map[c] = copy.AddComponent(c.GetType());
+                CopyFields(c, copy.AddComponent(c.GetType()));
             building = wasBuilding;
             foreach (Transform child in source.transform.children)
-                CloneTree(child.gameObject, copy.transform, map);
+                CloneTree(child.gameObject, copy.transform);
             return copy;
         }
 
-        static void CopyFields(Component from, Component to, Dictionary<object, object> map)
+        static void CopyFields(Component from, Component to)
         {
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
-                    object value = f.GetValue(from);
-                    if (value is Array array)
-                    {
-                        Array copied = (Array)array.Clone();
-                        for (int i = 0; i < copied.Length; i++)
-                            if (copied.GetValue(i) != null && map.TryGetValue(copied.GetValue(i), out object m)) copied.SetValue(m, i);
-                        value = copied;
-                    }
-                    else if (value != null && map.TryGetValue(value, out object mapped)) value = mapped;
-                    f.SetValue(to, value);
-                }
+                    if (!f.IsNotSerialized && !f.IsInitOnly) f.SetValue(to, f.GetValue(from));
         }
 
         internal static void LoadLevel(string name) { pendingScene = name; }
@@ -218,7 +200,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
-            foreach (Invocation i in invokes.Where(i => i.target == target && (method == null || i.method == method)))
+            foreach (Invocation i in invokes.Where(i => i.target == target && i.method == method))
                 i.cancelled = true;
         }
 
