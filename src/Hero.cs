@@ -83,14 +83,14 @@ public class Hero
         }
     }
     /// <summary>
-    /// Creates a default save when missing. Duplicate lines are dropped on reading and only the
-    /// first line is returned.
+    /// Creates a default save when missing or empty. Duplicate lines are dropped on reading and
+    /// only the first line is returned.
     /// </summary>
     private string ReadFile()
     {
         string str;
         string path = Application.persistentDataPath;
-        if (!File.Exists(path + "/" + "HeroStatus" + ".csv"))
+        if (!File.Exists(path + "/" + "HeroStatus" + ".csv") || new FileInfo(path + "/" + "HeroStatus" + ".csv").Length == 0)
         {
             Debug.Log("Didn't exist HeroStatus.csv");
             CreatNew();
@@ -141,8 +141,8 @@ public class Hero
                 int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[7]), out m_SPCD);
                 int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[8]), out m_itemNum);
                 Dictionary<int, string[]> mmm_S = new Dictionary<int, string[]>();
-                // Fields 9 and 10 (online and offline time) are skipped here, so m_OnLineTime and
-                // m_OffLineTime keep their values on load.
+                long.TryParse(EncryptHelp.MD5.MD5Decrypt(m[9]), out m_OnLineTime);
+                long.TryParse(EncryptHelp.MD5.MD5Decrypt(m[10]), out m_OffLineTime);
                 string[] ms1 = EncryptHelp.MD5.MD5Decrypt(m[11]).Split('|');
                 string[] ms2 = EncryptHelp.MD5.MD5Decrypt(m[12]).Split('|');
                 string[] ms3 = EncryptHelp.MD5.MD5Decrypt(m[13]).Split('|');

@@ -15,7 +15,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void ASaveFileOfAnotherVersionIsReplacedByTheDefaults()
+    public void ASaveFileOfAnotherVersionOrAnEmptyOneIsReplacedByTheDefaults()
     {
         Hero old = new Hero();
         old.m_SP = 42;
@@ -25,6 +25,19 @@ public class HeroTests
         Hero hero = new Hero();
         Assert.Equal(100, hero.m_SP);
         Assert.Equal(0, hero.m_StarNumList[0][3].starNum);
+
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "HeroStatus.csv"), "");
+        Assert.Equal(100, new Hero().m_SP);
+    }
+
+    [Fact]
+    public void TheSavedOnlineAndOfflineTimesRestoreStaminaAtTheNextLoad()
+    {
+        Hero old = new Hero();
+        old.m_SP = 50;
+        old.m_OnLineTime = DateTime.Now.ToFileTimeUtc() - 1500 * 10000000L;
+        old.save();
+        Assert.Equal(55, new Hero().m_SP);
     }
 
     [Fact]
