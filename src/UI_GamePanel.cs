@@ -40,8 +40,8 @@ public class UI_GamePanel : MonoBehaviour {
 	public Dictionary<int,C_tempItem> TempConfigList = new Dictionary<int,C_tempItem>();
 
 	/// <summary>
-	/// Gate against double answers; cleared when an answer is taken and set again half a second
-	/// after the next question is shown.
+	/// Gate against double answers; cleared when an answer is taken or the time runs out and set
+	/// again half a second after the next question is shown.
 	/// </summary>
 	public bool m_canpress{get;set;}
 	public bool m_canUseitem{get;set;}
@@ -430,6 +430,7 @@ public class UI_GamePanel : MonoBehaviour {
 			m_dialogSprite.spriteName = "timeup";
 			m_DialogOB.SetActive(true);
 			CancelInvoke("SetCDtime");
+			m_canpress = false;
 			m_CDcount = 0;
 			if (Hero.Myhero.m_SP>0) {
 				Hero.Myhero.m_SP--;

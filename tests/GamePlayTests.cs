@@ -129,10 +129,11 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void ATimeoutCostsAPointAndMovesOn()
+    public void ATimeoutCostsAPointTakesNoAnswerAndMovesOn()
     {
         using HostSession host = Round(hero => hero.m_UsedHelp = 1);
-        string shown = host.Do("wait 2.6", "show");
+        Assert.Equal("DialogSprite [timeup]", Line(host.Do("wait 2.4", "show"), "DialogSprite"));
+        string shown = host.Do("click A", "wait 0.2", "show");
         Assert.Equal("SP \"99\"", Line(shown, "SP"));
         Assert.Equal("Progress \"Question 2/10\"", Line(shown, "Progress"));
     }
