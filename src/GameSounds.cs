@@ -163,9 +163,11 @@ public class GameSounds : MonoBehaviour {
 			cam = (Camera)GameObject.FindObjectOfType(typeof(Camera));
 		}
 		
-		// Unlike StartBGM, no null check here: a camera without an AudioSource throws.
+		// A camera without an AudioSource keeps only the saved volume.
 		var source = cam.GetComponent<AudioSource>();
-		source.volume = vol;
+		if(source !=null)
+			source.volume = vol;
+		m_BGM_Volume = vol;
 		PlayerPrefs.SetFloat("m_BGM_Volum",vol);
 	}
 

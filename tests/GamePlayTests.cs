@@ -142,9 +142,10 @@ public class GamePlayTests
     public void ThirtyStarsInTheFirstCategoryAnnounceTheNextAndGoRevealsIt()
     {
         using HostSession host = Round(hero => { for (int s = 0; s < 9; s++) hero.m_StarNumList[0][s].starNum = 3; }, "J");
+        host.Do("key Escape", "wait 0.05", "slide MusicSlider 0.4", "key Escape", "wait 0.2");
         for (int i = 0; i < 10; i++) Answer(host, true);
         string shown = host.Do("wait 0.6", "show");
-        Assert.Contains("[audio] Pause BGM_Main", string.Join("\n", host.Output));
+        Assert.Contains("[audio] Pause BGM_Main volume 0.4", string.Join("\n", host.Output));
         Assert.Equal("UnlockButtonText \"Take a look now\"", Line(shown, "UnlockButtonText"));
         Assert.NotNull(Line(shown, "Stay"));
         shown = host.Do("click Go", "wait 0.05", "show");
