@@ -34,6 +34,7 @@ public class UI_MessageBox : MonoBehaviour {
 		m_Btn_Cancel.SetActive(true);
 		m_Messages.text = str;
 		m_IsShow = true;
+		CancelInvoke("DelayShow");
 		messagehandle = m_handle;
 		// Cancel gets focus by default, so a stray confirm press does not accept.
 		UICamera.selectedObject = m_Btn_Cancel;
@@ -70,10 +71,11 @@ public class UI_MessageBox : MonoBehaviour {
 		// The box is closed before the callback runs, so a callback may open a new box without it
 		// being hidden again.
 		SetDisable();
-		if(messagehandle != null)
+		MessageHandle m_handle = messagehandle;
+		messagehandle = null;
+		if(m_handle != null)
 		{
-			messagehandle(true);
-			messagehandle = null;
+			m_handle(true);
 		}
 		UICamera.selectedObject = Hero.Myhero.m_lastBtn;
 	}
@@ -81,10 +83,11 @@ public class UI_MessageBox : MonoBehaviour {
 	public void OnCancelClick()
 	{
 		SetDisable();
-		if(messagehandle != null)
+		MessageHandle m_handle = messagehandle;
+		messagehandle = null;
+		if(m_handle != null)
 		{
-			messagehandle(false);
-			messagehandle = null;
+			m_handle(false);
 		}
 		UICamera.selectedObject = Hero.Myhero.m_lastBtn;
 	}
