@@ -31,11 +31,14 @@ public class GameControl : MonoBehaviour
         long m_currenttime = System.DateTime.Now.ToFileTimeUtc();
         // FILETIME ticks are 100 ns, so dividing by 10,000,000 gives seconds; one SP is restored
         // after more than m_PerSecond seconds, checked every 5 seconds.
-        if ((m_currenttime - Hero.Myhero.m_OnLineTime) / 10000000.0f > StaticDate.m_PerSecond && Hero.Myhero.m_SP < StaticDate.m_DefaultSP)
+        lock (Hero.Myhero)
         {
-            Hero.Myhero.m_SP += 1;
-            // Resetting the reference time means each span grants at most one SP.
-            Hero.Myhero.m_OnLineTime = m_currenttime;
+            if ((m_currenttime - Hero.Myhero.m_OnLineTime) / 10000000.0f > StaticDate.m_PerSecond && Hero.Myhero.m_SP < StaticDate.m_DefaultSP)
+            {
+                Hero.Myhero.m_SP += 1;
+                // Resetting the reference time means each span grants at most one SP.
+                Hero.Myhero.m_OnLineTime = m_currenttime;
+            }
         }
     }
 
@@ -44,6 +47,7 @@ public class GameControl : MonoBehaviour
         // Delegates compare by target and method, so a new instance removes the handler added in
         // Start.
         m_spCDtimer.Elapsed -= new System.Timers.ElapsedEventHandler(m_spCDtimer_Elapsed);
+        m_spCDtimer.Dispose();
     }
 
     void Update()
@@ -90,21 +94,25 @@ public class GameControl : MonoBehaviour
 
     /// <summary>
     /// Raised every second on a thread-pool thread: counts m_SPCD down to zero, then restarts it at
-    /// m_MaxSPCD and grants one SP, stopping once SP reaches the cap.
+    /// m_MaxSPCD and grants one SP, stopping once SP reaches the cap. It holds the same lock as
+    /// ResumeSP, so the two never change SP at once.
     /// </summary>
     void m_spCDtimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
     {
-        if (Hero.Myhero.m_SPCD > 0)
+        lock (Hero.Myhero)
         {
-            Hero.Myhero.m_SPCD -= 1;
-        }
-        else
-        {
-            Hero.Myhero.m_SPCD = StaticDate.m_MaxSPCD;
-            Hero.Myhero.m_SP += 1;
-            if (Hero.Myhero.m_SP >= StaticDate.m_DefaultSP)
+            if (Hero.Myhero.m_SPCD > 0)
             {
-                CheckSP();
+                Hero.Myhero.m_SPCD -= 1;
+            }
+            else
+            {
+                Hero.Myhero.m_SPCD = StaticDate.m_MaxSPCD;
+                Hero.Myhero.m_SP += 1;
+                if (Hero.Myhero.m_SP >= StaticDate.m_DefaultSP)
+                {
+                    CheckSP();
+                }
             }
         }
     }
