@@ -250,7 +250,7 @@ public class UI_stageselect : MonoBehaviour {
 				m_item.m_lockGameobject.SetActive(false);
 				if(k.starNum>0){
 					for(int i = 0;i<k.starNum;i++){
-						if(k.starNum>l.starNum){
+						if(i>=l.starNum){
 							object[] m_message = new object[3];
 							m_message[0] = m_item.m_GameStartList[i];
 							m_message[1] = i;

@@ -63,7 +63,7 @@ public class UI_unlocktips : MonoBehaviour {
 				m_BtnStay.SetActive(false);
 				m_BtnGo.SetActive(false);
 				m_person.spriteName = "unlocknpc_3";
-				m_unlocktype.spriteName = "tixing_name_4";
+				m_unlocktype.spriteName = "tixing_name_3";
 				m_textForBtn.text = StringsConfig.Instance.GetString("lbl_mashangchakan_1");
 				UICamera.selectedObject = m_BtnStay2;
 			}
@@ -79,7 +79,8 @@ public class UI_unlocktips : MonoBehaviour {
 			}
 
 			// The second sound follows one second later through DelaySounds.
-			GameSounds.Instance.PlaySound("SE_1032",false,0.0f,1.0f,1.0f);
+			if(GameSounds.Instance)
+				GameSounds.Instance.PlaySound("SE_1032",false,0.0f,1.0f,1.0f);
 			Invoke("DelaySounds", 1.0f);
 
 
@@ -117,6 +118,7 @@ public class UI_unlocktips : MonoBehaviour {
 	void DelaySounds()
 	{
 		CancelInvoke("DelaySounds");
-		GameSounds.Instance.PlaySound("SE_1041",false,0.0f,1.0f,1.0f);
+		if(GameSounds.Instance)
+			GameSounds.Instance.PlaySound("SE_1041",false,0.0f,1.0f,1.0f);
 	}
 }
