@@ -6,11 +6,11 @@ using System.Security.Cryptography;//引入命名空间
 
 public class EncryptHelp
 {
-    public static EncryptHelp MD5 = new EncryptHelp();
+    public static EncryptHelp Instance = new EncryptHelp();
     private string sKey = "12345678";
     /// Encrypt the value with DES and return it as a hex string.
     /// <param name="pToEncrypt">The string to encrypt</param>
-    public string MD5Encrypt(string pToEncrypt)
+    public string DESEncrypt(string pToEncrypt)
     {
         DESCryptoServiceProvider des = new DESCryptoServiceProvider();
         byte[] inputByteArray = Encoding.Default.GetBytes(pToEncrypt);
@@ -25,19 +25,17 @@ public class EncryptHelp
         {
             ret.AppendFormat("{0:X2}", b);
         }
-        ret.ToString();
         return ret.ToString();
     }
-    /// Decrypt a hex string produced by MD5Encrypt with DES.
+    /// Decrypt a hex string produced by DESEncrypt with DES.
     /// <param name="pToDecrypt">The hex string to decrypt</param>
-    public string MD5Decrypt(string pToDecrypt)
+    public string DESDecrypt(string pToDecrypt)
     {
         DESCryptoServiceProvider des = new DESCryptoServiceProvider();
         byte[] inputByteArray = new byte[pToDecrypt.Length / 2];
         for (int x = 0; x < pToDecrypt.Length / 2; x++)
         {
-            int i = (Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16));
-            inputByteArray[x] = (byte)i;
+            inputByteArray[x] = (byte)Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16);
         }
         des.Key = Encoding.ASCII.GetBytes(sKey);
         des.IV = Encoding.ASCII.GetBytes(sKey);

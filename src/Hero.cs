@@ -32,7 +32,7 @@ public class Hero
         }
     }
     /// <summary>
-    /// Its MD5Encrypt value is the save's first field. A file whose first field does not match is
+    /// Its DESEncrypt value is the save's first field. A file whose first field does not match is
     /// deleted and recreated, so changing this string resets every player.
     /// </summary>
     public string m_Version = "Version_1.33";
@@ -119,42 +119,42 @@ public class Hero
         {
             string[] m = ReadFile().Split(',');
             // m_Loaded ensures a later Load never overwrites the data already in memory.
-            if (m[0] == EncryptHelp.MD5.MD5Encrypt(m_Version)&&!m_Loaded)
+            if (m[0] == EncryptHelp.Instance.DESEncrypt(m_Version)&&!m_Loaded)
             {
                 m_Loaded = true;
-                string m_V = EncryptHelp.MD5.MD5Decrypt(m[1]);
+                string m_V = EncryptHelp.Instance.DESDecrypt(m[1]);
                 // Each char is a digit naming an unlocked question type, for example "01" unlocks
                 // types 0 and 1.
                 m_TixingUnlockLV = m_V.ToCharArray();
-                string m_S = EncryptHelp.MD5.MD5Decrypt(m[2]);
+                string m_S = EncryptHelp.Instance.DESDecrypt(m[2]);
                 string[] mm_S = m_S.Split('|');
                 for (int i = 0; i < m_StageUnlockLV.Length; i++)
                 {
                     int.TryParse(mm_S[i], out m_StageUnlockLV[i]);
                 }
                 int i1;
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[3]), out i1);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[3]), out i1);
                 m_TixingToStart = (StaticDate.m_TixingType)i1;
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[4]), out m_CurrentStage);
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[5]), out m_Guagqia);
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[6]), out m_SP);
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[7]), out m_SPCD);
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[8]), out m_itemNum);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[4]), out m_CurrentStage);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[5]), out m_Guagqia);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[6]), out m_SP);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[7]), out m_SPCD);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[8]), out m_itemNum);
                 Dictionary<int, string[]> mmm_S = new Dictionary<int, string[]>();
-                long.TryParse(EncryptHelp.MD5.MD5Decrypt(m[9]), out m_OnLineTime);
-                long.TryParse(EncryptHelp.MD5.MD5Decrypt(m[10]), out m_OffLineTime);
-                string[] ms1 = EncryptHelp.MD5.MD5Decrypt(m[11]).Split('|');
-                string[] ms2 = EncryptHelp.MD5.MD5Decrypt(m[12]).Split('|');
-                string[] ms3 = EncryptHelp.MD5.MD5Decrypt(m[13]).Split('|');
-                string[] ms4 = EncryptHelp.MD5.MD5Decrypt(m[14]).Split('|');
+                long.TryParse(EncryptHelp.Instance.DESDecrypt(m[9]), out m_OnLineTime);
+                long.TryParse(EncryptHelp.Instance.DESDecrypt(m[10]), out m_OffLineTime);
+                string[] ms1 = EncryptHelp.Instance.DESDecrypt(m[11]).Split('|');
+                string[] ms2 = EncryptHelp.Instance.DESDecrypt(m[12]).Split('|');
+                string[] ms3 = EncryptHelp.Instance.DESDecrypt(m[13]).Split('|');
+                string[] ms4 = EncryptHelp.Instance.DESDecrypt(m[14]).Split('|');
                 mmm_S.Add(0, ms1);
                 mmm_S.Add(1, ms2);
                 mmm_S.Add(2, ms3);
                 mmm_S.Add(3, ms4);
                 SetValue(mmm_S);
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[15]), out m_ShowStage);
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[16]), out m_UsedHelp);
-                int.TryParse(EncryptHelp.MD5.MD5Decrypt(m[17]), out m_HaveReminded);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[15]), out m_ShowStage);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[16]), out m_UsedHelp);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[17]), out m_HaveReminded);
             }
             else
             {
@@ -317,12 +317,12 @@ public class Hero
             m_L += ch.ToString();
         }
         // The field order here must match the indices read in Load.
-        f_csvOut = EncryptHelp.MD5.MD5Encrypt(m_Version) + "," + EncryptHelp.MD5.MD5Encrypt(m_L + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_S) + "," + EncryptHelp.MD5.MD5Encrypt((int)m_TixingToStart + "")
-            + "," + EncryptHelp.MD5.MD5Encrypt(m_CurrentStage + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_Guagqia + "")
-            + "," + EncryptHelp.MD5.MD5Encrypt(m_SP + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_SPCD + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_itemNum + "")
-            + "," + EncryptHelp.MD5.MD5Encrypt(m_OnLineTime + "") + "," + EncryptHelp.MD5.MD5Encrypt(System.DateTime.Now.ToFileTimeUtc() + "")
-            + "," + EncryptHelp.MD5.MD5Encrypt(m_save[0]) + "," + EncryptHelp.MD5.MD5Encrypt(m_save[1]) + "," + EncryptHelp.MD5.MD5Encrypt(m_save[2]) + "," + EncryptHelp.MD5.MD5Encrypt(m_save[3])
-            + "," + EncryptHelp.MD5.MD5Encrypt(m_ShowStage + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_UsedHelp + "") + "," + EncryptHelp.MD5.MD5Encrypt(m_HaveReminded + "");
+        f_csvOut = EncryptHelp.Instance.DESEncrypt(m_Version) + "," + EncryptHelp.Instance.DESEncrypt(m_L + "") + "," + EncryptHelp.Instance.DESEncrypt(m_S) + "," + EncryptHelp.Instance.DESEncrypt((int)m_TixingToStart + "")
+            + "," + EncryptHelp.Instance.DESEncrypt(m_CurrentStage + "") + "," + EncryptHelp.Instance.DESEncrypt(m_Guagqia + "")
+            + "," + EncryptHelp.Instance.DESEncrypt(m_SP + "") + "," + EncryptHelp.Instance.DESEncrypt(m_SPCD + "") + "," + EncryptHelp.Instance.DESEncrypt(m_itemNum + "")
+            + "," + EncryptHelp.Instance.DESEncrypt(m_OnLineTime + "") + "," + EncryptHelp.Instance.DESEncrypt(System.DateTime.Now.ToFileTimeUtc() + "")
+            + "," + EncryptHelp.Instance.DESEncrypt(m_save[0]) + "," + EncryptHelp.Instance.DESEncrypt(m_save[1]) + "," + EncryptHelp.Instance.DESEncrypt(m_save[2]) + "," + EncryptHelp.Instance.DESEncrypt(m_save[3])
+            + "," + EncryptHelp.Instance.DESEncrypt(m_ShowStage + "") + "," + EncryptHelp.Instance.DESEncrypt(m_UsedHelp + "") + "," + EncryptHelp.Instance.DESEncrypt(m_HaveReminded + "");
         WriteFile(f_csvOut);
     }
     private void CreatNew()
@@ -331,15 +331,15 @@ public class Hero
         // Default save: type 0 unlocked, 100 stamina, SPCD 300, 1 item, each stage 0 stars out of
         // 10 questions.
         f_csvOut =
-            EncryptHelp.MD5.MD5Encrypt(m_Version) + "," +
-            EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0|0|0|0") + "," + EncryptHelp.MD5.MD5Encrypt("0") + ","
-            + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("100")
-            + "," + EncryptHelp.MD5.MD5Encrypt("300") + "," + EncryptHelp.MD5.MD5Encrypt("1") + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0")
-            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
-            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
-            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
-            + "," + EncryptHelp.MD5.MD5Encrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
-            + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("0") + "," + EncryptHelp.MD5.MD5Encrypt("1");
+            EncryptHelp.Instance.DESEncrypt(m_Version) + "," +
+            EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0|0|0|0") + "," + EncryptHelp.Instance.DESEncrypt("0") + ","
+            + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("100")
+            + "," + EncryptHelp.Instance.DESEncrypt("300") + "," + EncryptHelp.Instance.DESEncrypt("1") + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("1");
         WriteFile(f_csvOut);
     }
     /// <summary>

@@ -94,7 +94,7 @@ public sealed class HostSession : IDisposable
     /// <summary>A field of the save file, decoded.</summary>
     public static string SaveField(string save, int index)
     {
-        return EncryptHelp.MD5.MD5Decrypt(File.ReadAllText(Path.Combine(save, "HeroStatus.csv")).Trim().Split(',')[index]);
+        return EncryptHelp.Instance.DESDecrypt(File.ReadAllText(Path.Combine(save, "HeroStatus.csv")).Trim().Split(',')[index]);
     }
 
     public void Dispose()

@@ -69,7 +69,7 @@ public class LoginTests
         Assert.Equal(18, File.ReadAllText(file).Trim().Split(',').Length);
 
         string[] fields = File.ReadAllText(file).Trim().Split(',');
-        fields[6] = EncryptHelp.MD5.MD5Encrypt("77");
+        fields[6] = EncryptHelp.Instance.DESEncrypt("77");
         File.WriteAllText(file, string.Join(",", fields));
         using (var host = new HostSession(save, null))
         {
