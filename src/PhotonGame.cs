@@ -2,6 +2,7 @@ using System.Security;
 using UnityEngine;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
+using CGProtocol;
 public class PhotonGame : MonoBehaviour, IPhotonPeerListener
 {
     public static PhotonGame Instance;
@@ -63,7 +64,7 @@ public class PhotonGame : MonoBehaviour, IPhotonPeerListener
         {
             if (!Hero.Myhero.m_GettedSP)
             {
-                Request_Login(SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceName, @"TVJ", m_manufacturer, @"1.0.6");
+                Request_Login(SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceName, @"TVJ", m_manufacturer, StaticDate.m_VersionID);
                 Request_GetSP();
             }
         }
@@ -92,71 +93,71 @@ public class PhotonGame : MonoBehaviour, IPhotonPeerListener
     public void Request_Login(string m_str = "unknown",string m_name = "unknown",string m_platform = "unknown",string m_manufacturer = "mineNor", string m_versionID = "1.0.1")
     {
         Dictionary<byte, object> Loginchannel = new Dictionary<byte, object>();
-        Loginchannel.Add(0, m_str);
-        Loginchannel.Add(10, m_name);
-        Loginchannel.Add(11, m_platform);
-        Loginchannel.Add(20, m_versionID);
-        Loginchannel.Add(16, m_manufacturer);
-        peer.OpCustom(7, Loginchannel, true);
+        Loginchannel.Add((byte)Item_Code.AndroidNum, m_str);
+        Loginchannel.Add((byte)Item_Code.AndroidName, m_name);
+        Loginchannel.Add((byte)Item_Code.Platform, m_platform);
+        Loginchannel.Add((byte)Item_Code.VersionID, m_versionID);
+        Loginchannel.Add((byte)Item_Code.Manufacturer, m_manufacturer);
+        peer.OpCustom((byte)Operation_Code.Login, Loginchannel, true);
 
     }
     // libao
     public void Request_Libao()
     {
-        Dictionary<byte, object> Loginchannel = new Dictionary<byte, object>();
-        Loginchannel.Add(9, Hero.Myhero.m_libaoList.Count);
-        peer.OpCustom(9, Loginchannel, true);
+        Dictionary<byte, object> ReqLibao = new Dictionary<byte, object>();
+        ReqLibao.Add((byte)Item_Code.LibaolistCount, Hero.Myhero.m_libaoList.Count);
+        peer.OpCustom((byte)Operation_Code.GetLibao, ReqLibao, true);
     }
     //-----------
     public void Request_GetSP()
     {
         Dictionary<byte, object> ReqGetSP = new Dictionary<byte, object>();
-        ReqGetSP.Add(7, Hero.Myhero.m_roleID);
-        peer.OpCustom(18, ReqGetSP, true);
+        ReqGetSP.Add((byte)Item_Code.RoleID, Hero.Myhero.m_roleID);
+        peer.OpCustom((byte)Operation_Code.GetSP, ReqGetSP, true);
     }
     // --------
     public void Request_QuitGame()
     {
         Dictionary<byte, object> reqQuitgame = new Dictionary<byte, object>();
-        reqQuitgame.Add(7, Hero.Myhero.m_roleID);
-        peer.OpCustom(17, reqQuitgame, true);
+        reqQuitgame.Add((byte)Item_Code.RoleID, Hero.Myhero.m_roleID);
+        peer.OpCustom((byte)Operation_Code.QuitGame, reqQuitgame, true);
     }
     // --------check libao
     public void Request_CheckLibao(int m_libaoID)
     {
-        Dictionary<byte, object> ReqGetSP = new Dictionary<byte, object>();
-        ReqGetSP.Add(7, Hero.Myhero.m_roleID);
-        ReqGetSP.Add(8, m_libaoID);
-        peer.OpCustom(13, ReqGetSP, true);
+        Dictionary<byte, object> ReqCheckLibao = new Dictionary<byte, object>();
+        ReqCheckLibao.Add((byte)Item_Code.RoleID, Hero.Myhero.m_roleID);
+        ReqCheckLibao.Add((byte)Item_Code.LibaoID, m_libaoID);
+        peer.OpCustom((byte)Operation_Code.LibaoCheck, ReqCheckLibao, true);
     }
     // ---------
     public void Update_TongjiRenshu(int m_tixing,int m_timu,int m_isBuy=0)
     {
-        Dictionary<byte, object> Updatetijiren = new Dictionary<byte, object>();
-        Updatetijiren.Add(7, Hero.Myhero.m_roleID);
-        Updatetijiren.Add(2, m_tixing);
-        Updatetijiren.Add(3, m_timu);
-        Updatetijiren.Add(6, m_isBuy);
-        peer.OpCustom(10, Updatetijiren, true);
+        Dictionary<byte, object> UpdateRenshu = new Dictionary<byte, object>();
+        UpdateRenshu.Add((byte)Item_Code.RoleID, Hero.Myhero.m_roleID);
+        UpdateRenshu.Add((byte)Item_Code.Tixing, m_tixing);
+        UpdateRenshu.Add((byte)Item_Code.Timu, m_timu);
+        UpdateRenshu.Add((byte)Item_Code.Isbuy, m_isBuy);
+        peer.OpCustom((byte)Operation_Code.Tongji_renshu, UpdateRenshu, true);
     }
     public void Update_TongjiTili(int m_tixing, int m_timu,int m_tili=0)
     {
-        Dictionary<byte, object> Updatetijiren = new Dictionary<byte, object>();
-        Updatetijiren.Add(7, Hero.Myhero.m_roleID);
-        Updatetijiren.Add(2, m_tixing);
-        Updatetijiren.Add(3, m_timu);
-        Updatetijiren.Add(12, m_tili);
-        peer.OpCustom(11, Updatetijiren, true);
+        Dictionary<byte, object> UpdateTili = new Dictionary<byte, object>();
+        UpdateTili.Add((byte)Item_Code.RoleID, Hero.Myhero.m_roleID);
+        UpdateTili.Add((byte)Item_Code.Tixing, m_tixing);
+        UpdateTili.Add((byte)Item_Code.Timu, m_timu);
+        UpdateTili.Add((byte)Item_Code.TiliNum, m_tili);
+        peer.OpCustom((byte)Operation_Code.Tongji_tili, UpdateTili, true);
     }
 
     public void Update_TongjiDaoju(int m_tixing, int m_timu, int m_daoju = 0)
     {
-        Dictionary<byte, object> Updatetijiren = new Dictionary<byte, object>();
-        Updatetijiren.Add(7, Hero.Myhero.m_roleID);
-        Updatetijiren.Add(2, m_tixing);
-        Updatetijiren.Add(3, m_timu);
-        Updatetijiren.Add(5, m_daoju);
-        peer.OpCustom(12, Updatetijiren, true);
+        Dictionary<byte, object> UpdateDaoju = new Dictionary<byte, object>();
+        UpdateDaoju.Add((byte)Item_Code.RoleID, Hero.Myhero.m_roleID);
+        UpdateDaoju.Add((byte)Item_Code.Tixing, m_tixing);
+        UpdateDaoju.Add((byte)Item_Code.Timu, m_timu);
+        UpdateDaoju.Add((byte)Item_Code.DaojuID, m_daoju);
+        peer.OpCustom((byte)Operation_Code.Tongji_daoju, UpdateDaoju, true);
     }
     // ---------
 
@@ -171,13 +172,13 @@ public class PhotonGame : MonoBehaviour, IPhotonPeerListener
 	{
         switch(operationResponse.OperationCode)
         {
-            case 7://---
-                if (operationResponse.ReturnCode == 0)// sucess
+            case (byte)Operation_Code.Login:
+                if (operationResponse.ReturnCode == (short)Error_Code.OK)
                 {
-                    Hero.Myhero.m_roleID = (int)((Dictionary<byte, object>)operationResponse.Parameters)[7];
+                    Hero.Myhero.m_roleID = (int)operationResponse.Parameters[(byte)Item_Code.RoleID];
                     Hero.Myhero.m_haveConnected = true;
                 }
-                else if(operationResponse.ReturnCode == 2)
+                else if(operationResponse.ReturnCode == (short)Error_Code.VersionError)
                 {
                     if (UI_Error.Instance)
                     {
@@ -186,26 +187,26 @@ public class PhotonGame : MonoBehaviour, IPhotonPeerListener
                 }
                 
                 break;
-            case 8:
+            case (byte)Operation_Code.Regist:
                 break;
 
-            case 9://-------------
-                if (operationResponse.ReturnCode == 0)// sucess
+            case (byte)Operation_Code.GetLibao:
+                if (operationResponse.ReturnCode == (short)Error_Code.OK)
                 {
                     if (Hero.Myhero.m_libaoList.Count <= 0)
                     {
-                        var libaolist = (Dictionary<byte, object>)((Dictionary<byte, object>)operationResponse.Parameters)[1];
+                        var libaolist = (Dictionary<byte, object>)operationResponse.Parameters[(byte)Item_Code.LibaoInfo];
                         Hero.Myhero.m_libaoList.Clear();
                         foreach(byte key in libaolist.Keys)
                         {
                             Dictionary<byte, object> libaoDict = libaolist[key] as Dictionary<byte, object>;
                             List<int> libaodata = new List<int>();
-                            string libaoname = (string)libaoDict[0];
-                            int libaoprice = (int)libaoDict[1];
-                            int libaonum = (int)libaoDict[2];
-                            libaodata.Add(libaoprice);
-                            libaodata.Add(libaonum);
-                            Hero.Myhero.m_libaoList.Add(libaoname,libaodata);
+                            string jihuoma = (string)libaoDict[(byte)LibaoInfo_Code.Jihuoma];
+                            int tilinum = (int)libaoDict[(byte)LibaoInfo_Code.TiliNum];
+                            int daojunum = (int)libaoDict[(byte)LibaoInfo_Code.DaojuNum];
+                            libaodata.Add(tilinum);
+                            libaodata.Add(daojunum);
+                            Hero.Myhero.m_libaoList.Add(jihuoma,libaodata);
                         }
                     }
                     // show panels
@@ -221,28 +222,28 @@ public class PhotonGame : MonoBehaviour, IPhotonPeerListener
                 }
                     break;
 
-            case 13://-------------
-                if (operationResponse.ReturnCode == 0)// sucess
+            case (byte)Operation_Code.LibaoCheck:
+                if (operationResponse.ReturnCode == (short)Error_Code.OK)
                 {
-                    int m_backlibiaoID = (int)((Dictionary<byte, object>)operationResponse.Parameters)[8];
+                    int m_backlibaoID = (int)operationResponse.Parameters[(byte)Item_Code.LibaoID];
                     if (UI_buytips_bratelix.Instance)
                     {
-                        UI_buytips_bratelix.Instance.GetlibaoServerReturn(true, m_backlibiaoID.ToString());
+                        UI_buytips_bratelix.Instance.GetlibaoServerReturn(true, m_backlibaoID.ToString());
                     }
                     Hero.Myhero.save();
                 }
-                else if (operationResponse.ReturnCode == 1)// error calcu
+                else if (operationResponse.ReturnCode == (short)Error_Code.alreadyGet)
                 {
-                    int m_backlibiaoID = (int)((Dictionary<byte, object>)operationResponse.Parameters)[8];
-                    UI_buytips_bratelix.Instance.GetlibaoServerReturn(false, m_backlibiaoID.ToString());
+                    int m_backlibaoID = (int)operationResponse.Parameters[(byte)Item_Code.LibaoID];
+                    UI_buytips_bratelix.Instance.GetlibaoServerReturn(false, m_backlibaoID.ToString());
                 }
                 break;
 
-            case 18://-----------
-                if (operationResponse.ReturnCode == 0)// sucess
+            case (byte)Operation_Code.GetSP:
+                if (operationResponse.ReturnCode == (short)Error_Code.OK)
                 {
-                    long.TryParse(((Dictionary<byte, object>)operationResponse.Parameters)[21].ToString(),out Hero.Myhero.m_OnLineTime);
-                    long.TryParse(((Dictionary<byte, object>)operationResponse.Parameters)[22].ToString(), out Hero.Myhero.m_OffLineTime);
+                    long.TryParse(operationResponse.Parameters[(byte)Item_Code.OnlineTime].ToString(),out Hero.Myhero.m_OnLineTime);
+                    long.TryParse(operationResponse.Parameters[(byte)Item_Code.OfflineTime].ToString(), out Hero.Myhero.m_OffLineTime);
                     Hero.Myhero.GetSP();
                     Hero.Myhero.m_GettedSP = true;
                 }
