@@ -22,7 +22,7 @@ public class Btn_ChooseQues : MonoBehaviour {
 			m_canPress = false;
 			// One-second lockout stops a held or repeated remote press from firing twice.
 			Invoke("ReturnCanpress", 1.0f);
-			if(_isUnLock((int)m_index))
+			if(_isUnLock(m_index))
 			{
 				GameSounds.Instance.PlaySound("SE_1002",false,0.0f,1.0f,1.0f);
 
@@ -58,7 +58,7 @@ public class Btn_ChooseQues : MonoBehaviour {
 		{
 			// m_TixingUnlockLV holds one digit per unlocked category, so "013" unlocks 0, 1 and 3;
 			// only indices 0 to 9 fit.
-			if(System.Convert.ToInt32(Hero.Myhero.m_TixingUnlockLV[i]- '0') == index) {return true;}
+			if(Hero.Myhero.m_TixingUnlockLV[i]- '0' == index) {return true;}
 		}
 		return false;
 	}

@@ -108,7 +108,7 @@ public class GameSounds : MonoBehaviour {
 					}
 					if (cam != null)//为摄像机增加mListener组件
 					{
-						mListener = (AudioListener)cam.gameObject.AddComponent<AudioListener>();
+						mListener = cam.gameObject.AddComponent<AudioListener>();
 					}
 				}
 			}
@@ -199,14 +199,14 @@ public class GameSounds : MonoBehaviour {
 		string m_output =string.Empty;
 		int m_id =0;
 		if(m_isMan){
-			int tempid =Random.Range(0,20);
+			int tempid =Random.Range(0,m_MaxMaleSoundID);
 			if(m_isCorrect){
 				m_id+=21000+tempid;
 			}else{
 				m_id+=22000+tempid;
 			}
 		}else{
-			int tempid =Random.Range(0,20);
+			int tempid =Random.Range(0,m_MaxFemaleSoundID);
 			if(m_isCorrect){
 				m_id+=31000+ tempid;
 			}else{

@@ -38,7 +38,7 @@ public class Hero
     public string m_Version = "Version_1.33";
 
     public char[] m_TixingUnlockLV;
-    public int[] m_StageUnlockLV = new int[4];
+    public int[] m_StageUnlockLV = new int[StaticDate.m_MaxQuestionType];
     public StaticDate.m_TixingType m_TixingToStart;
     public int m_CurrentStage;
     public int m_Guagqia = 0;
@@ -173,19 +173,17 @@ public class Hero
     {
         if (UILoginControl.Instance)
             UILoginControl.Instance.go();
-        System.DateTime m_OfftimeDT = System.Convert.ToDateTime(System.DateTime.FromFileTimeUtc(m_OffLineTime));
-        System.DateTime m_OntinmeDT = System.Convert.ToDateTime(System.DateTime.FromFileTimeUtc(m_OnLineTime));
+        System.DateTime m_OfftimeDT = System.DateTime.FromFileTimeUtc(m_OffLineTime);
+        System.DateTime m_OntimeDT = System.DateTime.FromFileTimeUtc(m_OnLineTime);
 
         //计算出离线的间隔
-        System.TimeSpan m_spanOfftimeDT = new System.TimeSpan(m_OfftimeDT.Ticks);
-        System.TimeSpan m_spanOntinmeDT = new System.TimeSpan(m_OntinmeDT.Ticks);
         // Duration makes the span positive whichever time is later.
-        System.TimeSpan m_spanDT = m_spanOntinmeDT.Subtract(m_spanOfftimeDT).Duration();
+        System.TimeSpan m_spanDT = m_OntimeDT.Subtract(m_OfftimeDT).Duration();
 
         double m_Time = m_spanDT.TotalSeconds;
         // Example: 1500 s gives 5 points. From SP 97 it is refused, because 97 + 5 > 100.
-        if (m_SP + (m_Time / 300.0) <= 100)
-            m_SP += Convert.ToInt32(System.Math.Round(m_Time / 300.0, 0));
+        if (m_SP + (m_Time / StaticDate.m_PerSecond) <= StaticDate.m_DefaultSP)
+            m_SP += Convert.ToInt32(System.Math.Round(m_Time / StaticDate.m_PerSecond, 0));
         m_GameTime = 0f;
     }
     public Dictionary<int, Dictionary<int, stageitemdata>> _lastStarNumList;
@@ -246,13 +244,12 @@ public class Hero
             if (z2 == 30)
             {
                 //首次完成第一章
-                if ((int)m_TixingToStart == 0 && (int)a == 0)
+                if (m_TixingToStart == StaticDate.m_TixingType.Enjoy && a == 0)
                 {
                     for (int y = 0; y < m_TixingUnlockLV.Length; y++)
                     {
-                        // Digits are stored as ASCII chars, so subtracting 48 gives the type
-                        // number.
-                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 0 + 1))
+                        // Digits are stored as chars, so subtracting '0' gives the type number.
+                        if (m_TixingUnlockLV[y] - '0' == 0 + 1)
                         {
                             m_isUnlockNew = false;
                             break;
@@ -264,11 +261,11 @@ public class Hero
                         UnLock(1);
                 }
                 //第一次完成第二章
-                if (m_TixingToStart == StaticDate.m_TixingType.Encyclopedia && (int)a == 1)
+                if (m_TixingToStart == StaticDate.m_TixingType.Encyclopedia && a == 1)
                 {
                     for (int y = 0; y < m_TixingUnlockLV.Length; y++)
                     {
-                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 1 + 1))
+                        if (m_TixingUnlockLV[y] - '0' == 1 + 1)
                         {
                             m_isUnlockNew = false;
                             break;
@@ -281,11 +278,11 @@ public class Hero
                         UnLock(2);
                 }
                 //第一次完成第三章
-                if (m_TixingToStart == StaticDate.m_TixingType.Music && (int)a == 2)
+                if (m_TixingToStart == StaticDate.m_TixingType.Music && a == 2)
                 {
                     for (int y = 0; y < m_TixingUnlockLV.Length; y++)
                     {
-                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 2 + 1))
+                        if (m_TixingUnlockLV[y] - '0' == 2 + 1)
                         {
                             m_isUnlockNew = false;
                             break;
@@ -295,11 +292,11 @@ public class Hero
                     }
                 }
                 //第一次完成第四章
-                if (m_TixingToStart == StaticDate.m_TixingType.History && (int)a == 3)
+                if (m_TixingToStart == StaticDate.m_TixingType.History && a == 3)
                 {
                     for (int y = 0; y < m_TixingUnlockLV.Length; y++)
                     {
-                        if ((Convert.ToInt32(m_TixingUnlockLV[y] - 48) == 3 + 1))
+                        if (m_TixingUnlockLV[y] - '0' == 3 + 1)
                         {
                             m_isUnlockNew = false;
                             break;
@@ -317,7 +314,7 @@ public class Hero
             m_L += ch.ToString();
         }
         // The field order here must match the indices read in Load.
-        f_csvOut = EncryptHelp.Instance.DESEncrypt(m_Version) + "," + EncryptHelp.Instance.DESEncrypt(m_L + "") + "," + EncryptHelp.Instance.DESEncrypt(m_S) + "," + EncryptHelp.Instance.DESEncrypt((int)m_TixingToStart + "")
+        f_csvOut = EncryptHelp.Instance.DESEncrypt(m_Version) + "," + EncryptHelp.Instance.DESEncrypt(m_L) + "," + EncryptHelp.Instance.DESEncrypt(m_S) + "," + EncryptHelp.Instance.DESEncrypt((int)m_TixingToStart + "")
             + "," + EncryptHelp.Instance.DESEncrypt(m_CurrentStage + "") + "," + EncryptHelp.Instance.DESEncrypt(m_Guagqia + "")
             + "," + EncryptHelp.Instance.DESEncrypt(m_SP + "") + "," + EncryptHelp.Instance.DESEncrypt(m_SPCD + "") + "," + EncryptHelp.Instance.DESEncrypt(m_itemNum + "")
             + "," + EncryptHelp.Instance.DESEncrypt(m_OnLineTime + "") + "," + EncryptHelp.Instance.DESEncrypt(System.DateTime.Now.ToFileTimeUtc() + "")
@@ -335,10 +332,10 @@ public class Hero
             EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0|0|0|0") + "," + EncryptHelp.Instance.DESEncrypt("0") + ","
             + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("100")
             + "," + EncryptHelp.Instance.DESEncrypt("300") + "," + EncryptHelp.Instance.DESEncrypt("1") + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0")
-            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
-            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
-            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
-            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|0|0|" + 10 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + StaticDate.m_MaxStage_0 + "|0|0|" + StaticDate.m_MaxStage_1 + "|0|0|" + StaticDate.m_MaxStage_2 + "|0|0|" + StaticDate.m_MaxStage_3 + "|0|0|" + StaticDate.m_MaxStage_4 + "|0|0|" + StaticDate.m_MaxStage_5 + "|0|0|" + StaticDate.m_MaxStage_6 + "|0|0|" + StaticDate.m_MaxStage_7 + "|0|0|" + StaticDate.m_MaxStage_8 + "|0|0|" + StaticDate.m_MaxStage_9 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + StaticDate.m_MaxStage_0 + "|0|0|" + StaticDate.m_MaxStage_1 + "|0|0|" + StaticDate.m_MaxStage_2 + "|0|0|" + StaticDate.m_MaxStage_3 + "|0|0|" + StaticDate.m_MaxStage_4 + "|0|0|" + StaticDate.m_MaxStage_5 + "|0|0|" + StaticDate.m_MaxStage_6 + "|0|0|" + StaticDate.m_MaxStage_7 + "|0|0|" + StaticDate.m_MaxStage_8 + "|0|0|" + StaticDate.m_MaxStage_9 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + StaticDate.m_MaxStage_0 + "|0|0|" + StaticDate.m_MaxStage_1 + "|0|0|" + StaticDate.m_MaxStage_2 + "|0|0|" + StaticDate.m_MaxStage_3 + "|0|0|" + StaticDate.m_MaxStage_4 + "|0|0|" + StaticDate.m_MaxStage_5 + "|0|0|" + StaticDate.m_MaxStage_6 + "|0|0|" + StaticDate.m_MaxStage_7 + "|0|0|" + StaticDate.m_MaxStage_8 + "|0|0|" + StaticDate.m_MaxStage_9 + "|")
+            + "," + EncryptHelp.Instance.DESEncrypt("0|0|" + StaticDate.m_MaxStage_0 + "|0|0|" + StaticDate.m_MaxStage_1 + "|0|0|" + StaticDate.m_MaxStage_2 + "|0|0|" + StaticDate.m_MaxStage_3 + "|0|0|" + StaticDate.m_MaxStage_4 + "|0|0|" + StaticDate.m_MaxStage_5 + "|0|0|" + StaticDate.m_MaxStage_6 + "|0|0|" + StaticDate.m_MaxStage_7 + "|0|0|" + StaticDate.m_MaxStage_8 + "|0|0|" + StaticDate.m_MaxStage_9 + "|")
             + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("0") + "," + EncryptHelp.Instance.DESEncrypt("1");
         WriteFile(f_csvOut);
     }
@@ -446,7 +443,7 @@ public class Hero
     {
         for (int i = 0; i < m_TixingUnlockLV.Length; i++)
         {
-            if ((Convert.ToInt32(m_TixingUnlockLV[i] - 48) == (index)))
+            if (m_TixingUnlockLV[i] - '0' == index)
             {
                 return true;
             }
@@ -464,7 +461,7 @@ public class Hero
         {
             buf[i] = m_TixingUnlockLV[i];
         }
-        buf[_len] =  Convert.ToChar(m_index + 48);
+        buf[_len] =  Convert.ToChar(m_index + '0');
         m_TixingUnlockLV = buf;
 
         if (PhotonGame.Instance)

@@ -7,9 +7,6 @@ public class UI_Error : MonoBehaviour {
 	
 	public static UI_Error Instance;
 	
-	/// <summary>
-	/// Values must match the case labels in setShow: 0 and 1.
-	/// </summary>
 	public enum m_Error
 	{
 		VersionError = 0,
@@ -30,10 +27,10 @@ public class UI_Error : MonoBehaviour {
 		// Any other code leaves the message empty.
 		switch(ErrorCode)
 		{
-		case 0 :
+		case (int)m_Error.VersionError :
 			str = StringsConfig.Instance.GetString("lbl_messagetips_1");
 			break;
-		case 1 :
+		case (int)m_Error.NetError :
 			str = StringsConfig.Instance.GetString("lbl_messagetips_2");
 			break;
 		}

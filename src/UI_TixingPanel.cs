@@ -139,7 +139,7 @@ public class UI_TixingPanel : MonoBehaviour {
 	public void CheckSP()
 	{
 		// The stamina countdown only shows while stamina is below 100.
-		if(Hero.Myhero.m_SP<100)
+		if(Hero.Myhero.m_SP<StaticDate.m_DefaultSP)
 		{
 			m_SPCountGO.SetActive(true);
 		}
@@ -164,7 +164,7 @@ public class UI_TixingPanel : MonoBehaviour {
 
 		foreach(char m in Hero.Myhero.m_TixingUnlockLV)
 		{
-			int i = System.Convert.ToInt32(m- '0');
+			int i = m- '0';
 			// A newly unlocked start category keeps its lock for the one-second reveal in
 			// _UnlockNew.
 			if(Hero.Myhero.m_isUnlockNewType && i == (int)Hero.Myhero.m_TixingToStart)

@@ -67,34 +67,34 @@ public class StageItem : MonoBehaviour {
 		int m_stageMaxNum = 0;
 		switch(m_index){
 			case 0:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_0;
 				break;
 			case 1:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_1;
 				break;
 			case 2:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_2;
 				break;
 			case 3:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_3;
 				break;
 			case 4:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_4;
 				break;
 			case 5:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_5;
 				break;
 			case 6:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_6;
 				break;
 			case 7:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_7;
 				break;
 			case 8:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_8;
 				break;
 			case 9:
-				m_stageMaxNum = 10;
+				m_stageMaxNum = StaticDate.m_MaxStage_9;
 				break;
 
 		}
@@ -186,7 +186,7 @@ public class UI_stageselect : MonoBehaviour {
 	}
 
 	public void CheckSP(){
-		if(Hero.Myhero.m_SP<100){
+		if(Hero.Myhero.m_SP<StaticDate.m_DefaultSP){
 			m_SPCountGO.SetActive(true);
 		}else{
 			m_SPCountGO.SetActive(false);

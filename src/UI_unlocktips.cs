@@ -40,7 +40,7 @@ public class UI_unlocktips : MonoBehaviour {
 			}
 			Hero.Myhero.m_isUnlockNew = false;
 
-			if((int)Hero.Myhero.m_TixingToStart == 0)
+			if(Hero.Myhero.m_TixingToStart == StaticDate.m_TixingType.Enjoy)
 			{
 				m_BtnStay.SetActive(true);
 				m_BtnGo.SetActive(true);
