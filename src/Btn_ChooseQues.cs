@@ -31,13 +31,13 @@ public class Btn_ChooseQues : MonoBehaviour {
 			}
 			else
 			{
-				Btn_Unlock[] mm = gameObject.GetComponentsInChildren<Btn_Unlock>();
+				Btn_Unlock[] m_unlocks = gameObject.GetComponentsInChildren<Btn_Unlock>();
 
-				if(mm.Length > 0)
+				if(m_unlocks.Length > 0)
 				{
-					foreach(Btn_Unlock m in mm)
+					foreach(Btn_Unlock m_unlock in m_unlocks)
 					{
-						m.OnClick();
+						m_unlock.OnClick();
 					}
 				}
 

@@ -13,11 +13,11 @@ public class Btn_Unlock : MonoBehaviour {
 
 	public void OnClick () {
 		Hero.Myhero.m_lastBtn = UICamera.selectedObject;
-		UI_MessageBox.Instance.MessageBox(StringsConfig.Instance.GetString("lbl_unlock_confirm"), Comfirm);
+		UI_MessageBox.Instance.MessageBox(StringsConfig.Instance.GetString("lbl_unlock_confirm"), Confirm);
 	}
 
 
-	void Comfirm(bool m_bvalue)
+	void Confirm(bool m_bvalue)
 	{
 		// On confirm the category is unlocked and saved, its lock hidden, and it becomes the start
 		// category.

@@ -14,10 +14,10 @@ public class CSVHelper
         // The map is static and is cleared on each construction, so a new helper reloads it;
         // otherwise Add would throw on duplicate names.
         m_CSVlistAll.Clear();
-        Inistialize();
+        Initialize();
     }
     public static Dictionary<string, string> m_CSVlistAll = new Dictionary<string, string>();
-    private void Inistialize()
+    private void Initialize()
     {
         UnityEngine.Object[] objs = Resources.LoadAll(@"CSVConfigs");
         for (int i = 0; i < objs.Length; i++)

@@ -41,7 +41,7 @@ public class Hero
     public int[] m_StageUnlockLV = new int[StaticDate.m_MaxQuestionType];
     public StaticDate.m_TixingType m_TixingToStart;
     public int m_CurrentStage;
-    public int m_Guagqia = 0;
+    public int m_Guanqia = 0;
     public int m_SP;
     public int m_SPCD = 0;
     public int m_itemNum;
@@ -67,7 +67,7 @@ public class Hero
 
     public int m_isSceneIN;
     public bool m_isIngame;
-    public bool m_isFirstUnlocStage = false;
+    public bool m_isFirstUnlockStage = false;
     /// <summary>
     /// If the first load failed, a fresh write is read back at once.
     /// </summary>
@@ -93,7 +93,7 @@ public class Hero
         if (!File.Exists(path + "/" + "HeroStatus" + ".csv") || new FileInfo(path + "/" + "HeroStatus" + ".csv").Length == 0)
         {
             Debug.Log("Didn't exist HeroStatus.csv");
-            CreatNew();
+            CreateNew();
         }
         List<string> CrowsLoad = new List<string>();
         StreamReader sr = new StreamReader(path + "/" + "HeroStatus" + ".csv", System.Text.Encoding.Default);
@@ -110,7 +110,7 @@ public class Hero
     private bool m_Loaded;
     /// <summary>
     /// Save layout is comma-separated fields in fixed order: version, unlocked types, stage
-    /// unlocks, type, stage, Guagqia, SP, SPCD, items, online time, offline time, then four chapter
+    /// unlocks, type, stage, Guanqia, SP, SPCD, items, online time, offline time, then four chapter
     /// records and three counters.
     /// </summary>
     public void Load()
@@ -127,31 +127,31 @@ public class Hero
                 // types 0 and 1.
                 m_TixingUnlockLV = m_V.ToCharArray();
                 string m_S = EncryptHelp.Instance.DESDecrypt(m[2]);
-                string[] mm_S = m_S.Split('|');
+                string[] m_stageUnlocks = m_S.Split('|');
                 for (int i = 0; i < m_StageUnlockLV.Length; i++)
                 {
-                    int.TryParse(mm_S[i], out m_StageUnlockLV[i]);
+                    int.TryParse(m_stageUnlocks[i], out m_StageUnlockLV[i]);
                 }
                 int i1;
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[3]), out i1);
                 m_TixingToStart = (StaticDate.m_TixingType)i1;
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[4]), out m_CurrentStage);
-                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[5]), out m_Guagqia);
+                int.TryParse(EncryptHelp.Instance.DESDecrypt(m[5]), out m_Guanqia);
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[6]), out m_SP);
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[7]), out m_SPCD);
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[8]), out m_itemNum);
-                Dictionary<int, string[]> mmm_S = new Dictionary<int, string[]>();
+                Dictionary<int, string[]> m_chapters = new Dictionary<int, string[]>();
                 long.TryParse(EncryptHelp.Instance.DESDecrypt(m[9]), out m_OnLineTime);
                 long.TryParse(EncryptHelp.Instance.DESDecrypt(m[10]), out m_OffLineTime);
                 string[] ms1 = EncryptHelp.Instance.DESDecrypt(m[11]).Split('|');
                 string[] ms2 = EncryptHelp.Instance.DESDecrypt(m[12]).Split('|');
                 string[] ms3 = EncryptHelp.Instance.DESDecrypt(m[13]).Split('|');
                 string[] ms4 = EncryptHelp.Instance.DESDecrypt(m[14]).Split('|');
-                mmm_S.Add(0, ms1);
-                mmm_S.Add(1, ms2);
-                mmm_S.Add(2, ms3);
-                mmm_S.Add(3, ms4);
-                SetValue(mmm_S);
+                m_chapters.Add(0, ms1);
+                m_chapters.Add(1, ms2);
+                m_chapters.Add(2, ms3);
+                m_chapters.Add(3, ms4);
+                SetValue(m_chapters);
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[15]), out m_ShowStage);
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[16]), out m_UsedHelp);
                 int.TryParse(EncryptHelp.Instance.DESDecrypt(m[17]), out m_HaveReminded);
@@ -160,7 +160,7 @@ public class Hero
             {
                 string path = Application.persistentDataPath;
                 File.Delete(path + "/" + "HeroStatus" + ".csv");
-                CreatNew();
+                CreateNew();
             }
             GetSP();
         }
@@ -195,23 +195,23 @@ public class Hero
     {
         for (int i = 0; i < dic.Count; i++)
         {
-            Dictionary<int, stageitemdata> st = new Dictionary<int, stageitemdata>();
-            Dictionary<int, stageitemdata> stss = new Dictionary<int, stageitemdata>();
+            Dictionary<int, stageitemdata> m_stages = new Dictionary<int, stageitemdata>();
+            Dictionary<int, stageitemdata> m_lastStages = new Dictionary<int, stageitemdata>();
             for (int j = 0; j < 10; j++)
             {
-                stageitemdata sss = new stageitemdata();
-                stageitemdata stt = new stageitemdata();
-                int.TryParse(dic[i][j * 3], out sss.starNum);
-                int.TryParse(dic[i][j * 3 + 1], out sss.questionCorrectNum);
-                int.TryParse(dic[i][j * 3 + 2], out sss.questionMaxNum);
-                int.TryParse(dic[i][j * 3], out stt.starNum);
-                int.TryParse(dic[i][j * 3 + 1], out stt.questionCorrectNum);
-                int.TryParse(dic[i][j * 3 + 2], out stt.questionMaxNum);
-                st.Add(j, sss);
-                stss.Add(j, stt);
+                stageitemdata m_stage = new stageitemdata();
+                stageitemdata m_lastStage = new stageitemdata();
+                int.TryParse(dic[i][j * 3], out m_stage.starNum);
+                int.TryParse(dic[i][j * 3 + 1], out m_stage.questionCorrectNum);
+                int.TryParse(dic[i][j * 3 + 2], out m_stage.questionMaxNum);
+                int.TryParse(dic[i][j * 3], out m_lastStage.starNum);
+                int.TryParse(dic[i][j * 3 + 1], out m_lastStage.questionCorrectNum);
+                int.TryParse(dic[i][j * 3 + 2], out m_lastStage.questionMaxNum);
+                m_stages.Add(j, m_stage);
+                m_lastStages.Add(j, m_lastStage);
             }
-            m_StarNumList.Add(i, st);
-            _lastStarNumList.Add(i, stss);
+            m_StarNumList.Add(i, m_stages);
+            _lastStarNumList.Add(i, m_lastStages);
         }
     }
     public bool m_isUnlockNew = false;//主界面引导箭头
@@ -223,25 +223,25 @@ public class Hero
     {
         string f_csvOut;
 
-        int index_1 = m_StarNumList.Count;
-        string[] m_save = new string[index_1];
-        for (int a = 0; a < index_1; a++)
+        int m_chapterCount = m_StarNumList.Count;
+        string[] m_save = new string[m_chapterCount];
+        for (int a = 0; a < m_chapterCount; a++)
         {
-            string z1 = "";//StarNum 分数缓存
-            int z2 = 0;
+            string m_chapter = "";//StarNum 分数缓存
+            int m_starSum = 0;
             for (int b = 0; b < m_StarNumList[0].Count; b++)
             {
-                z1 += m_StarNumList[a][b].starNum + "|" + m_StarNumList[a][b].questionCorrectNum + "|" + m_StarNumList[a][b].questionMaxNum + "|";
-                z2 += m_StarNumList[a][b].starNum;
+                m_chapter += m_StarNumList[a][b].starNum + "|" + m_StarNumList[a][b].questionCorrectNum + "|" + m_StarNumList[a][b].questionMaxNum + "|";
+                m_starSum += m_StarNumList[a][b].starNum;
             }
-            m_save[a] = z1;
+            m_save[a] = m_chapter;
             int _last = m_StageUnlockLV[a];
-            m_StageUnlockLV[a] = z2 / 3;
+            m_StageUnlockLV[a] = m_starSum / 3;
             if (m_StageUnlockLV[a] > _last)
-                m_isFirstUnlocStage = true;
+                m_isFirstUnlockStage = true;
             // 30 stars means every stage of a chapter has 3 stars; chapters 1 and 2 then unlock
             // the next type if it is not unlocked yet.
-            if (z2 == 30)
+            if (m_starSum == 30)
             {
                 //首次完成第一章
                 if (m_TixingToStart == StaticDate.m_TixingType.Enjoy && a == 0)
@@ -315,14 +315,14 @@ public class Hero
         }
         // The field order here must match the indices read in Load.
         f_csvOut = EncryptHelp.Instance.DESEncrypt(m_Version) + "," + EncryptHelp.Instance.DESEncrypt(m_L) + "," + EncryptHelp.Instance.DESEncrypt(m_S) + "," + EncryptHelp.Instance.DESEncrypt((int)m_TixingToStart + "")
-            + "," + EncryptHelp.Instance.DESEncrypt(m_CurrentStage + "") + "," + EncryptHelp.Instance.DESEncrypt(m_Guagqia + "")
+            + "," + EncryptHelp.Instance.DESEncrypt(m_CurrentStage + "") + "," + EncryptHelp.Instance.DESEncrypt(m_Guanqia + "")
             + "," + EncryptHelp.Instance.DESEncrypt(m_SP + "") + "," + EncryptHelp.Instance.DESEncrypt(m_SPCD + "") + "," + EncryptHelp.Instance.DESEncrypt(m_itemNum + "")
             + "," + EncryptHelp.Instance.DESEncrypt(m_OnLineTime + "") + "," + EncryptHelp.Instance.DESEncrypt(System.DateTime.Now.ToFileTimeUtc() + "")
             + "," + EncryptHelp.Instance.DESEncrypt(m_save[0]) + "," + EncryptHelp.Instance.DESEncrypt(m_save[1]) + "," + EncryptHelp.Instance.DESEncrypt(m_save[2]) + "," + EncryptHelp.Instance.DESEncrypt(m_save[3])
             + "," + EncryptHelp.Instance.DESEncrypt(m_ShowStage + "") + "," + EncryptHelp.Instance.DESEncrypt(m_UsedHelp + "") + "," + EncryptHelp.Instance.DESEncrypt(m_HaveReminded + "");
         WriteFile(f_csvOut);
     }
-    private void CreatNew()
+    private void CreateNew()
     {
         string f_csvOut;
         // Default save: type 0 unlocked, 100 stamina, SPCD 300, 1 item, each stage 0 stars out of
@@ -420,20 +420,20 @@ public class Hero
     }
     public int GetQuestionMaxNum(int m_CurStage)
     {
-        int m_QuesiontNum = 0;
+        int m_QuestionNum = 0;
         if (m_CurStage == 2)
         {
-            m_QuesiontNum = 10;
+            m_QuestionNum = 10;
         }
         else if (m_CurStage == 1)
         {
-            m_QuesiontNum = 10;
+            m_QuestionNum = 10;
         }
         else
         {
-            m_QuesiontNum = 10;
+            m_QuestionNum = 10;
         }
-        return m_QuesiontNum;
+        return m_QuestionNum;
 
     }
     /// <summary>

@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class PauseWin : MonoBehaviour {
 
-    public static PauseWin Insetence;
+    public static PauseWin Instance;
     void Awake()
     {
-        Insetence = this;
+        Instance = this;
     }
     void _Return()
     {

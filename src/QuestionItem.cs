@@ -9,22 +9,22 @@ public class QuestionItem : MonoBehaviour {
 	public UISprite m_background;
 	public UISprite m_checksprite;
 	public UILabel m_label;
-	UI_GamePanel m_tempInstace;
+	UI_GamePanel m_tempInstance;
 	// Use this for initialization
 	void Start () {
 
 		CheckID();
-		m_tempInstace = UI_GamePanel.Instance;
+		m_tempInstance = UI_GamePanel.Instance;
 
 
 	}
 	
 	public void OnClick(){
 		// Ignored while input is locked or after game over.
-		if(!m_tempInstace.m_canpress||m_tempInstace.m_gameover)
+		if(!m_tempInstance.m_canpress||m_tempInstance.m_gameover)
 			return ;
 
-		m_tempInstace.CheckCorrect(m_itemid,m_Correctindex);
+		m_tempInstance.CheckCorrect(m_itemid,m_Correctindex);
 	}
 	//检测ID，ABCD
 	void CheckID(){

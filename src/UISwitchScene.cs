@@ -54,7 +54,7 @@ public class UISwitchScene : MonoBehaviour {
 	{
 		// The load waits m_Ratetime, the same length as the tween, so the zoom-in finishes before
 		// the scene switches.
-		StartCoroutine(Load_GameMain(m_SceneName));
+		StartCoroutine(Load_Scene(m_SceneName));
 		SetShow(true);
 		Hero.Myhero.m_isSceneIN = 1;
 		m_blackSprite.enabled = false;
@@ -71,7 +71,7 @@ public class UISwitchScene : MonoBehaviour {
 		m_blackSprite.enabled = true;
 	}
 
-	IEnumerator Load_GameMain(string m_str)
+	IEnumerator Load_Scene(string m_str)
 	{
 		yield return new WaitForSeconds(m_Ratetime);
 		Application.LoadLevelAsync(m_str);

@@ -402,11 +402,11 @@ public class UI_GamePanel : MonoBehaviour {
 
 		// Input opens half a second after the question is shown, which matches the fade-in of the
 		// question text.
-		Invoke("DefaultFunc",0.5f);
+		Invoke("ReturnCanpress",0.5f);
 		
 	}
-	public void DefaultFunc(){
-		CancelInvoke("DefaultFunc");
+	public void ReturnCanpress(){
+		CancelInvoke("ReturnCanpress");
 		m_canpress = true;
 		m_canUseitem = true;
 	}
@@ -491,11 +491,11 @@ public class UI_GamePanel : MonoBehaviour {
 	/// <summary>
 	/// If the chosen list is empty, the bare "SE_" prefix is passed on to PlaySound.
 	/// </summary>
-	void Play_sounds(bool m_isFamale,bool m_correct){
+	void Play_sounds(bool m_isFemale,bool m_correct){
 		string m_path = "SE_";
 		
 		if(m_correct){
-			if(m_isFamale){
+			if(m_isFemale){
 				if(HumenSoundsConfig.Instance.m_2_2_List.Count>0){
 					int k = Random.Range(0,HumenSoundsConfig.Instance.m_2_2_List.Count);
 					m_path +="22"+ HumenSoundsConfig.Instance.m_2_2_List[k];
@@ -507,7 +507,7 @@ public class UI_GamePanel : MonoBehaviour {
 				}
 			}
 		}else{
-			if(m_isFamale){
+			if(m_isFemale){
 				if(HumenSoundsConfig.Instance.m_3_2_List.Count>0){
 					int k = Random.Range(0,HumenSoundsConfig.Instance.m_3_2_List.Count);
 					m_path +="32"+ HumenSoundsConfig.Instance.m_3_2_List[k];

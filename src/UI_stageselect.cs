@@ -240,12 +240,12 @@ public class UI_stageselect : MonoBehaviour {
 
 			// A newly unlocked stage keeps its lock icon and loses it in an effect after 2.5
 			// seconds; stage 0 gets no effect.
-			if(Hero.Myhero.m_StageUnlockLV[m_tixing] == m_item.m_stageID && Hero.Myhero.m_isFirstUnlocStage){
+			if(Hero.Myhero.m_StageUnlockLV[m_tixing] == m_item.m_stageID && Hero.Myhero.m_isFirstUnlockStage){
 				m_ToBeUnlock = m_item.m_lockGameobject;
 				if(Hero.Myhero.m_StageUnlockLV[m_tixing]!=0){
 					Invoke("setUnlock",2.5f);
 				}
-				Hero.Myhero.m_isFirstUnlocStage = false;
+				Hero.Myhero.m_isFirstUnlockStage = false;
 			}else if(Hero.Myhero.m_StageUnlockLV[m_tixing] >= m_item.m_stageID){
 				m_item.m_lockGameobject.SetActive(false);
 				if(k.starNum>0){
